@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WAB : MonoBehaviour {
+
+	public Texture2D texture;
+
+	private void OnDestroy() {
+		Resources.UnloadAsset(texture);
+	}
+	
+}
