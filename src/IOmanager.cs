@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using UnityEngine;
-using ex2D;
 
 public class IOManager : MonoBehaviour
 {

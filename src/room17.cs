@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Linq;
 using UnityEngine;
-using ex2D;
-using AGS.Types;
 
 public class room17_festerhouse : RoomScriptBase {
 private Object_o oBigfestbg;

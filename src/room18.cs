@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
-using ex2D;
-using AGS.Types;
 
 public class room18_openingcredits : RoomScriptBase {
 private Object_o oBiglogo;

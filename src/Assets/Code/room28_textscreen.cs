@@ -1,4 +1,3 @@
-using ex2D;
 using System.Collections.Generic;
 using System;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using ex2D;
 using System.Collections.Generic;
 using UnityEngine;
 public class room29_end_credits: RoomScriptBase

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ex2D;
-using ex2D.Detail;
 
 public partial class GBV : MonoBehaviour {
 	

@@ -325,16 +325,16 @@ public class SpriteAnimation : MonoBehaviour {
 								}
 							}
 						}
-						if(c.CharacterState == Character.CharacterStates.Idling && c.LastCharacterState == Character.CharacterStates.Walking && c._lockView == false) {
+						if(c.CharacterState == Character.CharacterStates.Idle && c.LastCharacterState == Character.CharacterStates.Walking && c._lockView == false) {
 							_currentFrame = 0;
 						}
 						if(_currentFrame < 0) {
 							_currentFrame = 0;
 						}
 						updateMeshCharacter();
-						if(!c._lockView && c.CharacterState == Character.CharacterStates.Idling && c._animateIdle == false) {
+						if(!c._lockView && c.CharacterState == Character.CharacterStates.Idle && c._animateIdle == false) {
 							c.frame = _currentFrame;
-						} else if(!c._lockView && c.CharacterState == Character.CharacterStates.Idling && c._animateIdle == true && c._idleTicks == 0 && c._idleCounter != 0) {
+						} else if(!c._lockView && c.CharacterState == Character.CharacterStates.Idle && c._animateIdle == true && c._idleTicks == 0 && c._idleCounter != 0) {
 							c.frame = _currentFrame;
 						}else {
 							

@@ -1,4 +1,3 @@
-using ex2D.Runtime;
 using UnityEngine;
 
 public class room3_osbaso : RoomScriptBase 

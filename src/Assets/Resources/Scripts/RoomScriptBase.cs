@@ -9,7 +9,8 @@ public class RoomScriptBase : MonoBehaviour {
     protected int WALK = 0, eNoBlock = 1, eBlock = 0, eOnce = 0, eRepeat = 1, eAnywhere = 0, eWalkableAreas = 1,
                     eForwards = 0, eBackwards = 1, eOptionOn = 1, eOptionOff = 0, eOptionOffForever = 2,
                     eTransitionInstant = 1, eTransitionFade = 0, eTransitionDissolve = 2, eTransitionBoxout = 3,
-                    eTransitionCrossfade = 4;
+                    eTransitionCrossfade = 4, eGUIInventoryBox = 1, eGUIClick = 2, eKeepPlayerControl = 1;
+    protected static class Cutscene { public const int PlayerPress = 1; }
 
     public static bool fadeOutMusic;
     public RoomManager _rm;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ex2D;
 
 public partial class GBV : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog20_dBeggar2 : RoomScriptBase
 {

@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog21_dGeneral : RoomScriptBase
 {

@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog22_dBankClerk : RoomScriptBase
 {

@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog23_dDoorman_KnowID : RoomScriptBase
 {

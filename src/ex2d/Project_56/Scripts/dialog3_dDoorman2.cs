@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog3_dDoorman2 : RoomScriptBase
 {

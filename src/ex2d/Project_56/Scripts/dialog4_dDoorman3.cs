@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog4_dDoorman3 : RoomScriptBase
 {

@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog5_dDoorman4 : RoomScriptBase
 {

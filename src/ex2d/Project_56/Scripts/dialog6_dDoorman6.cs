@@ -1,4 +1,3 @@
-using AGS.Engine;
 
 public class dialog6_dDoorman6 : RoomScriptBase
 {

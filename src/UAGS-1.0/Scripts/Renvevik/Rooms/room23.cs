@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using UAGS;
-using UAGS.UAGSCoreV3_2_3;
 using UnityEngine;
 
 public class room23_bank : RoomScriptBase
@@ -155,10 +153,10 @@ public class room23_bank : RoomScriptBase
 
         cBossRobber.Say("Hand over the cash, lady!");
         cBossRobber.Say("On the double!");
-        cEgo.SpeechView = (int)GBV.View.SCRATCH;
+        cEgo.SpeechViewN = GBV.SCRATCH.ID;
         Wait(5);
         cEgo.Say("What's going on?");
-        cEgo.SpeechView = (int)GBV.View.FESTERTALK;
+        cEgo.SpeechViewN = GBV.FESTERTALK.ID;
         Wait(10);
 
         cBankBoy.FaceLocation(500, 122, eBlock);
@@ -174,19 +172,19 @@ public class room23_bank : RoomScriptBase
         cMother.FaceLocation(500, 122, eBlock);
         cBankClerk.FaceLocation(500, 122, eBlock);
 
-        cEgo.SpeechView = (int)GBV.View.HANDSSPREAD;
+        cEgo.SpeechViewN = GBV.HANDSSPREAD.ID;
         cEgo.Say("But...");
-        cEgo.SpeechView = (int)GBV.View.FESTERTALK;
+        cEgo.SpeechViewN = GBV.FESTERTALK.ID;
         cBossRobber.Say("I said SCRAM!");
-        cBossRobber.LockView((int)GBV.View.BOSS_SHOOT1);
+        cBossRobber.LockView(GBV.BOSS_SHOOT1.ID);
         Wait(5);
-        cEgo.LockView((int)GBV.View.FESTERALERT);
+        cEgo.LockView(GBV.FESTERALERT.ID);
         Wait(5);
 
         cBossRobber.Animate(2, 5, eOnce, eBlock);
         oBullet.Visible = true;
         oBullet.Move(289, 56, 10, eNoBlock, eAnywhere);
-        cBossRobber.LockView((int)GBV.View.BOSS_SHOOT2);
+        cBossRobber.LockView(GBV.BOSS_SHOOT2.ID);
         GBV._GBV.aGunshot.Play(name);
         cBossRobber.Animate(2, 5, eOnce, eBlock);
         WaitForBullet1();
@@ -200,9 +198,9 @@ public class room23_bank : RoomScriptBase
         Wait(5);
         oBulletHit.Visible = false;
         oBullet.Visible = false;
-        cBossRobber.LockView((int)GBV.View.BOSS_LOOKUP);
-        cFatRobber.LockView((int)GBV.View.FAT_LOOKUP);
-        cToughRobber.LockView((int)GBV.View.TOUGH_LOOKUP);
+        cBossRobber.LockView(GBV.BOSS_LOOKUP.ID);
+        cFatRobber.LockView(GBV.FAT_LOOKUP.ID);
+        cToughRobber.LockView(GBV.TOUGH_LOOKUP.ID);
         oChandelierL.Move(82, 25, 2, eBlock, eAnywhere);
         oChandelierL.Move(80, 25, 2, eBlock, eAnywhere);
         oChandelierL.Move(82, 25, 2, eBlock, eAnywhere);
@@ -226,16 +224,16 @@ public class room23_bank : RoomScriptBase
         cEgo.PX = 6;
         oHorseShoeWall.Visible = false;
         GBV._GBV.aHorseshoe_detach.Play(name);
-        cEgo.LockView((int)GBV.View.FESTERHORSHOE);
+        cEgo.LockView(GBV.FESTERHORSHOE.ID);
         cEgo.Animate(1, 8, eOnce, eBlock);
         cEgo.PX = -6;
-        cEgo.LockView((int)GBV.View.SCRATCH);
+        cEgo.LockView(GBV.SCRATCH.ID);
         cEgo.Frame = 5;
         Wait(20);
-        cEgo.SpeechView = (int)GBV.View.SCRATCH;
+        cEgo.SpeechViewN = GBV.SCRATCH.ID;
         cEgo.Say("Owie.");
         Wait(6);
-        cEgo.SpeechView = (int)GBV.View.VIEW4;
+        cEgo.SpeechViewN = GBV.VIEW4.ID;
         cEgo.UnlockView();
         Wait(20);
         cBankBoy.Say("Did you see that, ma!?");
@@ -246,8 +244,8 @@ public class room23_bank : RoomScriptBase
         cSheriff.ChangeRoom(23);
         cSheriff.x = 316;
         cSheriff.y = 133;
-        cSheriff.ChangeView((int)GBV.View.SHERIFFWALK);
-        cSheriff.SpeechView = (int)GBV.View.SHERIFFTALK;
+        cSheriff.ChangeView(GBV.SHERIFFWALK.ID);
+        cSheriff.SpeechViewN = GBV.SHERIFFTALK.ID;
         cSheriff.Walk(289, 139, eBlock, eAnywhere);
         cEgo.FaceLocation(cEgo.x, cEgo.y + 200, eBlock);
         Wait(10);
@@ -259,7 +257,7 @@ public class room23_bank : RoomScriptBase
         cBankBoy.FaceLocation(cBankBoy.x - 200, cBankBoy.y);
         cMother.FaceLocation(cMother.x - 200, cMother.y);
         Wait(46);
-        cRobbers.LockView((int)GBV.View.ROBBERS_BLINK);
+        cRobbers.LockView(GBV.ROBBERS_BLINK.ID);
         cRobbers.Animate(2, 5, eOnce, eNoBlock);
         Wait(57);
         cSheriff.Say("Well, well... If it ain't the Stumbleton Brothers.");
@@ -267,9 +265,9 @@ public class room23_bank : RoomScriptBase
         Wait(30);
         cSheriff.Say("I'll take it from here!");
         Wait(35);
-        cEgo.SpeechView = (int)GBV.View.FESTERTALKTHUM;
+        cEgo.SpeechViewN = GBV.FESTERTALKTHUM.ID;
         cEgo.Say("So, uh... I guess I can go then?");
-        cEgo.SpeechView = (int)GBV.View.VIEW4;
+        cEgo.SpeechViewN = GBV.VIEW4.ID;
         cSheriff.Loop = 0;
         Wait(10);
         cSheriff.FaceLocation(cSheriff.x + 200, cSheriff.y, eBlock);
@@ -281,7 +279,7 @@ public class room23_bank : RoomScriptBase
         cEgo.Walk(316, 133, eNoBlock, eAnywhere);
         Wait(10);
         cRobbers.Say("We're SO going to get you for this!!");
-        cRobbers.ChangeView((int)GBV.View.ROBBERS_DEF2);
+        cRobbers.ChangeView(GBV.ROBBERS_DEF2.ID);
         cBankBoy.FaceLocation(cBankBoy.x + 200, cBankBoy.y);
         Wait(15);
         cBankBoy.Say("When I grow up, I want to be a hero too, ma!");
@@ -337,7 +335,7 @@ public class room23_bank : RoomScriptBase
                 cBankClerk.Loop = 1;
                 oChandShadowL.Visible = true;
                 SetVariable("GBV._GBV.room23_hasFesterVisitedBank", 2);
-                cBankClerk.LockView((int)GBV.View.BANKCLERK_WORK);
+                cBankClerk.LockView(GBV.BANKCLERK_WORK.ID);
                 oFixedChandelier.Visible = true;
                 oFixedChandelier.Clickable = false;
             }
@@ -551,7 +549,7 @@ public class room23_bank : RoomScriptBase
                 MonkeyJob();
                 StartCutscene();
                 cEgo.FaceLocation(500, 134, eBlock);
-                cEgo.LockView((int)GBV.View.FESTERHANDMID);
+                cEgo.LockView(GBV.FESTERHANDMID.ID);
                 Wait(15);
                 oDoorClosed.Visible = true;
                 GBV._GBV.aSound1.Play(name);
@@ -586,7 +584,7 @@ public class room23_bank : RoomScriptBase
                 MonkeyJob();
                 StartCutscene();
                 cEgo.FaceLocation(500, 134, eBlock);
-                cEgo.LockView((int)GBV.View.FESTERHANDMID);
+                cEgo.LockView(GBV.FESTERHANDMID.ID);
                 Wait(15);
                 oDoorClosed.Visible = false;
                 GBV._GBV.aSound0.Play(name);
@@ -638,30 +636,30 @@ public class room23_bank : RoomScriptBase
         }
         StartCutscene();
         cEgo.Loop = 2;
-        cEgo.SpeechView = (int)GBV.View.FESTERTALKTHUM;
+        cEgo.SpeechViewN = GBV.FESTERTALKTHUM.ID;
         cEgo.Say("I just remembered that I need to be somewhere. So, umm, bye.");
-        cEgo.SpeechView = (int)GBV.View.VIEW4;
+        cEgo.SpeechViewN = GBV.VIEW4.ID;
         if (cEgo.HasInventory(iDepositBox))
         {
             cBankClerk.Say("Can you return the deposit box, please?");
-            cEgo.LockView((int)GBV.View.FESTERHANDMID);
+            cEgo.LockView(GBV.FESTERHANDMID.ID);
             Wait(20);
             cEgo.UnlockView();
             cEgo.LoseInventory(iDepositBox);
             iDepositBox.Graphic = 1633;
             cBankClerk.x = 123;
             cBankClerk.y = 98;
-            cBankClerk.LockViewFrame((int)GBV.View.BANKCLERK_GET, 0, 10);
+            cBankClerk.LockViewFrame(GBV.BANKCLERK_GET.ID, 0, 10);
             Wait(15);
-            cBankClerk.SpeechView = (int)GBV.View.BANKCLERK_BOXT;
+            cBankClerk.SpeechViewN = GBV.BANKCLERK_BOXT.ID;
             cBankClerk.Say("Thank you.");
             cBankClerk.Loop = 1;
-            cBankClerk.LockView((int)GBV.View.BANKCLERK_GET);
+            cBankClerk.LockView(GBV.BANKCLERK_GET.ID);
             cBankClerk.Animate(1, 7, eOnce, eBlock);
             cBankClerk.UnlockView();
             cBankClerk.x = 114;
             cBankClerk.y = 94;
-            cBankClerk.SpeechView = (int)GBV.View.BANKCLERK_TALK;
+            cBankClerk.SpeechViewN = GBV.BANKCLERK_TALK.ID;
             Wait(15);
             cBankClerk.Say("Have a pleasant day.");
             dBankClerk.SetOptionState(4, eOptionOn);
@@ -673,7 +671,7 @@ public class room23_bank : RoomScriptBase
         SetVariable("GBV._GBV.talkingWithBankClerk", false);
         SetVariable("GBV._GBV.shownBudsIDRecently", false);
         SetVariable("GBV._GBV.shownPasswordRecently", false);
-        cBankClerk.LockView((int)GBV.View.BANKCLERK_WORK);
+        cBankClerk.LockView(GBV.BANKCLERK_WORK.ID);
         EndCutscene();
         if (destinationBefore != Vector2.zero)
         {

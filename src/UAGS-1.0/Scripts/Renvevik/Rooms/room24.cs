@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using UAGS;
-using UAGS.UAGSCoreV3_2_3;
 
 public class room24_ganb : RoomScriptBase
 {
@@ -315,7 +313,7 @@ public class room24_ganb : RoomScriptBase
                 StartCutscene();
                 cEgo.FaceLocation(93, 0, eBlock);
                 Wait(15);
-                cEgo.LockView((int)GBV.View.FESTERHANDMID);
+                cEgo.LockView(GBV.FESTERHANDMID.ID);
                 Wait(22);
                 GBV._GBV.aInsert_coin_get_bullet.Play(name);
                 cEgo.UnlockView();
@@ -329,7 +327,7 @@ public class room24_ganb : RoomScriptBase
                     cEgo.AddInventory(iDollars);
                 }
                 Wait(40);
-                cEgo.LockView((int)GBV.View.FESTERHANDMID);
+                cEgo.LockView(GBV.FESTERHANDMID.ID);
                 Wait(22);
                 cEgo.UnlockView();
                 cEgo.AddInventory(iBullet);

@@ -1,0 +1,228 @@
+// The host's part, in place of Unity's player: builds the start scene as the game's scene file holds it,
+// runs the frame loop on the stand-in, feeds the input commands and shows what the screen holds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public class Runner
+{
+    public const int Width = 320, Height = 200;
+    readonly TextWriter output;
+    readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+    public bool Quit => Host.QuitRequested;
+
+    public Runner(TextWriter output, string persistentDataPath = null)
+    {
+        this.output = output;
+        Host.Reset();
+        Host.ScreenWidth = Width;
+        Host.ScreenHeight = Height;
+        Host.PersistentDataPath = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "fester-player");
+        Directory.CreateDirectory(Host.PersistentDataPath);
+        ResetGameStatics();
+    }
+
+    // The game's statics outlive a scene in one process (tests start the game many times): put back the values a fresh start has.
+    static Dictionary<FieldInfo, object> initialStatics;
+
+    static void ResetGameStatics()
+    {
+        if (initialStatics == null)
+        {
+            initialStatics = new Dictionary<FieldInfo, object>();
+            foreach (Type type in typeof(MainMenuController).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!field.IsLiteral && !field.IsInitOnly)
+                        initialStatics[field] = field.GetValue(null) is Array a ? a.Clone() : field.GetValue(null);
+                }
+            }
+        }
+        foreach (var field in initialStatics)
+            field.Key.SetValue(null, field.Value is Array a ? a.Clone() : field.Value);
+    }
+
+    static Texture2D Blank(string name) => (Texture2D)Resources.Load("scene/" + name, typeof(Texture2D));
+    static AudioClip Sound(string name) => (AudioClip)Resources.Load("scene/" + name, typeof(AudioClip));
+
+    // The start scene: what Unity's scene file holds at the root.
+    public void StartScene()
+    {
+        new GameObject("IOManager").AddComponent<IOManager>();
+        new GameObject("TheGameObjects");
+        GameObject audio = new GameObject("Audio");
+        audio.AddComponent<AudioSource>();
+        Audio music = audio.AddComponent<Audio>();
+        music._audio = Directory.GetFiles(Path.Combine(Host.ResourcesRoot, "Audio", "Effects")).OrderBy(f => f)
+            .Select(f => (AudioClip)Resources.Load("Audio/Effects/" + Path.GetFileNameWithoutExtension(f), typeof(AudioClip))).ToArray();
+        new GameObject("AudioEffects").AddComponent<AudioSource>();
+        new GameObject("RenderOrderManager").AddComponent<RenderOrderManager>();
+
+        GameObject menu = new GameObject("MainMenu");
+        menu.SetActive(false);
+        menu.tag = "MainCamera";
+        menu.AddComponent<Camera>();
+        menu.AddComponent<AudioSource>();
+        menu.AddComponent<AudioListener>();
+        MainMenuController controller = menu.AddComponent<MainMenuController>();
+        foreach (string texture in new[] { "backgroundTexture", "blackPixel", "whitePixel", "publisherLogo", "developerLogo",
+                     "buttons", "buttonTexts", "tutorialTexts", "loadingTexture", "menuCursor", "boxPixel" })
+        {
+            typeof(MainMenuController).GetField(texture).SetValue(controller, Blank(texture));
+        }
+        controller.menuSkin = (GUISkin)Resources.Load("scene/menuSkin", typeof(GUISkin));
+        controller.sfxButtonNormal = Sound("sfxButtonNormal");
+        controller.sfxButtonScroll = Sound("sfxButtonScroll");
+        controller.sfxButtonError = Sound("sfxButtonError");
+        controller.sfxButtonBack = Sound("sfxButtonBack");
+        controller.logoAppear = Sound("logoAppear");
+        controller.sfxSource = GameObject.Find("AudioEffects").GetComponent<AudioSource>();
+        menu.SetActive(true);
+    }
+
+    public void Frames(int count)
+    {
+        for (int i = 0; i < count && !Quit; i++)
+        {
+            Host.Step();
+            ReportChanges();
+        }
+    }
+
+    static Vector3 ScreenPoint(string x, string y) =>
+        new Vector3(float.Parse(x, CultureInfo.InvariantCulture), Height - float.Parse(y, CultureInfo.InvariantCulture), 0);
+
+    static readonly Dictionary<string, KeyCode> keys = new Dictionary<string, KeyCode>(StringComparer.OrdinalIgnoreCase)
+    {
+        { "P", KeyCode.P }, { "Y", KeyCode.Y }, { "G", KeyCode.G }, { "I", KeyCode.I }, { "J", KeyCode.J },
+    };
+
+    // One input command; false once the program should end.
+    public bool Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return !Quit;
+        switch (words[0].ToLowerInvariant())
+        {
+            case "wait":
+                Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
+                break;
+            case "move":
+                Host.SetMouse(ScreenPoint(words[1], words[2]).x, ScreenPoint(words[1], words[2]).y);
+                Frames(1);
+                break;
+            case "click":
+            case "rclick":
+                string button = words[0] == "click" ? "Mouse0" : "Mouse1";
+                Vector3 at = ScreenPoint(words[1], words[2]);
+                Host.SetMouse(at.x, at.y);
+                Host.Press(button);
+                Frames(1);
+                Host.Release(button);
+                Frames(1);
+                break;
+            case "key":
+            case "button":
+                if (keys.TryGetValue(words[1], out KeyCode key))
+                {
+                    Host.PressKey(key);
+                    Frames(1);
+                    Host.ReleaseKey(key);
+                }
+                else
+                {
+                    Host.Press(words[1]);
+                    Frames(1);
+                    Host.Release(words[1]);
+                }
+                Frames(1);
+                break;
+            case "type":
+                Host.Type(line.Trim().Substring(4).TrimStart());
+                Frames(1);
+                break;
+            case "screen":
+                output.Write(Screen());
+                break;
+            case "quit":
+                return false;
+            default:
+                output.WriteLine("unknown command: " + line.Trim());
+                break;
+        }
+        return !Quit;
+    }
+
+    public void RunScript(TextReader script)
+    {
+        string line;
+        while ((line = script.ReadLine()) != null)
+        {
+            if (!Run(line)) break;
+        }
+    }
+
+    // The texts the screen shows now: speech, the action line, dialog options, menu and GUI labels.
+    IEnumerable<KeyValuePair<string, string>> Texts()
+    {
+        foreach (GameObject go in Host.AllObjects(true))
+        {
+            exSpriteFont font = go.GetComponent<exSpriteFont>();
+            if (font != null && font.enabled && (font.renderer == null || font.renderer.enabled) && !string.IsNullOrEmpty(font.text))
+                yield return new KeyValuePair<string, string>(go.name, font.text);
+        }
+        int n = 0;
+        foreach (var draw in Host.Draws)
+        {
+            if (!string.IsNullOrEmpty(draw.Text))
+                yield return new KeyValuePair<string, string>(draw.Kind + "#" + n++, draw.Text);
+        }
+    }
+
+    void ReportChanges()
+    {
+        var now = new Dictionary<string, string>();
+        foreach (var text in Texts()) now[text.Key] = text.Value;
+        foreach (var text in now)
+        {
+            if (!shown.TryGetValue(text.Key, out string before) || before != text.Value)
+                output.WriteLine(Label(text.Key) + text.Value.Replace("\n", " / "));
+        }
+        shown.Clear();
+        foreach (var text in now) shown[text.Key] = text.Value;
+    }
+
+    static string Label(string key) => key.Contains('#') ? "> " : key + ": ";
+
+    public string Screen()
+    {
+        var s = new StringWriter();
+        MainMenuController menu = MainMenuController.instance;
+        if (menu != null && menu.gameObject.activeInHierarchy)
+            s.WriteLine("menu: " + typeof(MainMenuController).GetField("currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu));
+        GameObject rooms = GameObject.Find("Rooms");
+        if (rooms != null)
+            s.WriteLine("room: " + RoomManager.ActiveRoom);
+        foreach (var draw in Host.Draws)
+            s.WriteLine(string.Format(CultureInfo.InvariantCulture, "draw {0} {1} at {2},{3} size {4}x{5}{6}", draw.Kind, draw.Texture ?? "",
+                draw.Rect.x, draw.Rect.y, draw.Rect.width, draw.Rect.height, string.IsNullOrEmpty(draw.Text) ? "" : " \"" + draw.Text + "\""));
+        foreach (var text in Texts().Where(t => !t.Key.Contains('#')))
+            s.WriteLine("text " + text.Key + ": " + text.Value.Replace("\n", " / "));
+        foreach (GameObject go in Host.AllObjects(true))
+        {
+            Character c = go.GetComponent<Character>();
+            if (c != null && c.renderer != null && c.renderer.enabled)
+                s.WriteLine("character " + go.name + " at " + c.X + "," + c.Y);
+            Object_o o = go.GetComponent<Object_o>();
+            if (o != null && o.Visible)
+                s.WriteLine("object " + go.name + " at " + o.X + "," + o.Y);
+        }
+        return s.ToString();
+    }
+}
