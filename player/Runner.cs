@@ -205,7 +205,11 @@ public class Runner
         var s = new StringWriter();
         MainMenuController menu = MainMenuController.instance;
         if (menu != null && menu.gameObject.activeInHierarchy)
-            s.WriteLine("menu: " + typeof(MainMenuController).GetField("currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu));
+        {
+            object state = typeof(MainMenuController).GetField("currentState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+            object page = typeof(MainMenuController).GetField("tutorialState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+            s.WriteLine("menu: " + state + ("Tutorial".Equals(state) ? " page " + page : ""));
+        }
         GameObject rooms = GameObject.Find("Rooms");
         if (rooms != null)
             s.WriteLine("room: " + RoomManager.ActiveRoom);
