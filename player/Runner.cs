@@ -21,6 +21,8 @@ public class Runner
         Host.Reset();
         Host.ScreenWidth = Width;
         Host.ScreenHeight = Height;
+        Host.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+        Host.DataPath = Path.Combine(Path.GetTempPath(), "fester-player", "Assets");
         Host.PersistentDataPath = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "fester-player");
         Directory.CreateDirectory(Host.PersistentDataPath);
         ResetGameStatics();
@@ -84,6 +86,23 @@ public class Runner
         controller.logoAppear = Sound("logoAppear");
         controller.sfxSource = GameObject.Find("AudioEffects").GetComponent<AudioSource>();
         menu.SetActive(true);
+    }
+
+    // The picture converter's scene in place of the game's: PictureConverter with the PNG pictures of a folder
+    // (each named after its file); Application.dataPath is set so that it writes into <output>/convertedImages.
+    public void StartConverter(string pictures, string output)
+    {
+        string resources = Host.ResourcesRoot;
+        Host.ResourcesRoot = pictures;
+        Texture2D[] textures = Directory.GetFiles(pictures, "*.png")
+            .Select(f => (Texture2D)Resources.Load(Path.GetFileNameWithoutExtension(f), typeof(Texture2D))).ToArray();
+        Host.ResourcesRoot = resources;
+        Host.DataPath = Path.Combine(output, "Assets");
+        Directory.CreateDirectory(Path.Combine(output, "convertedImages"));
+        GameObject converter = new GameObject("PictureConverter");
+        converter.SetActive(false);
+        converter.AddComponent<PictureConverter>().textures = textures;
+        converter.SetActive(true);
     }
 
     public void Frames(int count)
