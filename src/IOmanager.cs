@@ -706,12 +706,12 @@ public class IOManager : MonoBehaviour
         if (fileIDs.Count > 0)
         {
         // Bubble sort by ID, so the files are displayed in order:
-            if (fileIDs.Count > 3) {
+            if (fileIDs.Count > 1) {
             bool swap = true;
             while (swap)
             {
                 swap = false;
-                for (int i = 1; i < fileIDs.Count - 1; i++)
+                for (int i = 0; i < fileIDs.Count - 1; i++)
                 {
                     if (int.Parse(fileIDs[i]) > int.Parse(fileIDs[i + 1]))
                     {

@@ -79,15 +79,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void LoadListShowsTheSavesFound()
+    public void LoadListShowsTheSavesFoundInTheOrderOfTheirIds()
     {
         string saves = Directory.CreateTempSubdirectory("fester-test").FullName;
         Directory.CreateDirectory(Path.Combine(saves, "SaveGames"));
-        File.WriteAllText(Path.Combine(saves, "SaveGames", "SaveFile0.xml"), "<SaveData ID=\"0\" Name=\"-- AUTO-SAVE --\" Date=\"\"/>");
-        File.WriteAllText(Path.Combine(saves, "SaveGames", "SaveFile1.xml"), "<SaveData ID=\"1\" Name=\"At the saloon\" Date=\"\"/>");
+        foreach (var (file, id, name) in new[] { ("SaveFile2", 2, "Bank"), ("SaveFile0", 0, "-- AUTO-SAVE --"), ("SaveFile1", 1, "At the saloon") })
+            File.WriteAllText(Path.Combine(saves, "SaveGames", file + ".xml"), "<SaveData ID=\"" + id + "\" Name=\"" + name + "\" Date=\"\"/>");
         Play play = Play.AtMainMenu(saves).Do(Play.Load, "wait 60");
-        Assert.Contains("menu: Load", play.Screen);
-        Assert.Contains("\"-- AUTO-SAVE --\"", play.Screen);
-        Assert.Contains("\"1: At the saloon\"", play.Screen);
+        string screen = play.Screen;
+        Assert.Contains("menu: Load", screen);
+        int auto = screen.IndexOf("\"-- AUTO-SAVE --\""), first = screen.IndexOf("\"1: At the saloon\""), second = screen.IndexOf("\"2: Bank\"");
+        Assert.True(auto >= 0 && auto < first && first < second, screen);
     }
 }

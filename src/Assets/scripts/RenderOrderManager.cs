@@ -196,11 +196,11 @@ public class RenderOrderManager : MonoBehaviour {
 							
 						}
 						else{
-							while(m.ContainsKey(_maxOrder + (_all[i].GetComponent<Character>()._realBaseline *0.1f) +_countUp)){
+							while(m.ContainsKey(_maxOrder + (_all[i].GetComponent<Object_o>().realBaseline *0.1f) +_countUp)){
 								_countUp+=0.1f;
 							}
 							
-							m.Add(_maxOrder + (_all[i].GetComponent<Character>()._realBaseline *0.1f) + _countUp,i);
+							m.Add(_maxOrder + (_all[i].GetComponent<Object_o>().realBaseline *0.1f) + _countUp,i);
 							
 							
 							
@@ -216,11 +216,11 @@ public class RenderOrderManager : MonoBehaviour {
 							m.Add((_all[i].GetComponent<Object_o>().Baseline + _countUp)*-1f,i);
 						}
 						else{
-							while(m.ContainsKey(_all[i].GetComponent<Character>()._realBaseline + _countUp)){
+							while(m.ContainsKey(_all[i].GetComponent<Object_o>().realBaseline + _countUp)){
 								_countUp+=0.1f;
 							}
 							
-							m.Add(_all[i].GetComponent<Character>()._realBaseline + _countUp,i);
+							m.Add(_all[i].GetComponent<Object_o>().realBaseline + _countUp,i);
 						}
 					}
 					

@@ -172,7 +172,7 @@ public class RoomScriptBase : MonoBehaviour {
     protected View BARTENDERTALK {  get { return GBV.BARTENDERTALK; } }
     protected View BEGGARCOAT {  get { return GBV.BEGGARCOAT; } }
     protected View BEGGARCOATTALK {  get { return GBV.BEGGARCOATTALK; } }
-    protected View BEGGARCOUGH {  get { return GBV.BANKBOY_STAND; } }
+    protected View BEGGARCOUGH {  get { return GBV.BEGGARCOUGH; } }
     protected View BEGGARGIVPAP {  get { return GBV.BEGGARGIVPAP; } }
     protected View BEGGARGRIN {  get { return GBV.BEGGARGRIN; } }
     protected View BEGGARIDLE {  get { return GBV.BEGGARIDLE; } }
@@ -612,19 +612,19 @@ public class RoomScriptBase : MonoBehaviour {
         if (UsedMode(WALK)) {
             cEgo.Walk((int)GBV._GBV._cursor.transform.position.x, (int)GBV._GBV._cursor.transform.position.y * -1);
         } else if (UsedMode(USE)) {
-            if(target >= 5 && cEgo.ActiveInventory == iGun) {
+            if(target >= 4 && cEgo.ActiveInventory == iGun) {
                 SayBg("No need for holeage there.");
-            } else if (target >= 5 && randomnumber == 0) {
+            } else if (target >= 4 && randomnumber == 0) {
                 SayBg("Why would I do that?");
-            } else if (target >= 5 && randomnumber == 1) {
+            } else if (target >= 4 && randomnumber == 1) {
                 SayBg("Those don't work together.");
-            } else if (target >= 5 && randomnumber == 2) {
+            } else if (target >= 4 && randomnumber == 2) {
                 SayBg("No, that doesn't work.");
-            } else if (target < 5 && randomnumber == 0) {
+            } else if (target < 4 && randomnumber == 0) {
                 SayBg("Huh?");
-            } else if (target < 5 && randomnumber == 1) {
+            } else if (target < 4 && randomnumber == 1) {
                 SayBg("That wouldn't work.");
-            } else if (target < 5 && randomnumber == 2) {
+            } else if (target < 4 && randomnumber == 2) {
                 SayBg("I'm sure you're onto something, but I'm not gettin' it.");
             }
         } else if(UsedMode(LOOK)) {

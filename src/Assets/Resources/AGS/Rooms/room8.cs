@@ -263,7 +263,7 @@ public class room8_ogs : RoomScriptBase
 				if (GBV._GBV.room8_lipstickAppears && !cEgo.HasInventory(iLipstick))
 				{
 					oLipstick.Visible = true;
-					SetVariable("GBV._GBV.room8_lipstickAppear",false);
+					SetVariable("GBV._GBV.room8_lipstickAppears",false);
 				}
 			}
 			if (cEgo.PreviousRoom == 1)
