@@ -10,7 +10,13 @@ public class BaseObjectClass : MonoBehaviour {
 		CHARACTER,
 		GUIMENU,
 		CURSOR,
-		FADETOBLACK
+		FADETOBLACK,
+		PLAYER
+	}
+
+	// The player character's layer (cEgo): Character tells the player from the other characters by it.
+	public static class RenderLayers {
+		public const RenderLayer Player = RenderLayer.PLAYER;
 	}
 
 	public RenderLayer _renderLayer;

@@ -453,7 +453,7 @@ public class Character : BaseObjectClass
                 GetComponent<MeshRenderer>().enabled = false;
             }
 
-            if (_renderLayer == RenderLayer.CHARACTER)
+            if (_renderLayer == RenderLayers.Player)
             {
                 updatePlayer();
             }
@@ -923,7 +923,7 @@ public class Character : BaseObjectClass
 
     private bool UpdatePathFinding()
     {
-        if (_renderLayer == RenderLayer.CHARACTER)
+        if (_renderLayer == RenderLayers.Player)
         {
             if (_move)
             {
@@ -981,7 +981,7 @@ public class Character : BaseObjectClass
         }
         if (_CharacterSayBackground)
         {
-            if (_renderLayer == RenderLayer.CHARACTER &&
+            if (_renderLayer == RenderLayers.Player &&
                 CharacterState == CharacterStates.Idle && !Animating && !_lockView && _saybg)
             {
                 CharacterState = CharacterStates.Speaking;
@@ -1622,7 +1622,7 @@ public class Character : BaseObjectClass
     {
         if (prams.Count == 1)
         {
-            if (_renderLayer == RenderLayer.CHARACTER)
+            if (_renderLayer == RenderLayers.Player)
             {
                 StopMoving();
                 ShutUp();
@@ -1649,7 +1649,7 @@ public class Character : BaseObjectClass
         }
         else if (prams.Count > 1)
         {
-            if (_renderLayer == RenderLayer.CHARACTER)
+            if (_renderLayer == RenderLayers.Player)
             {
                 StopMoving();
                 ShutUp();
@@ -3157,7 +3157,7 @@ public class Character : BaseObjectClass
         Frame playedFrame;
         View visibleAnimation;
 
-        if (_renderLayer == RenderLayer.CHARACTER)
+        if (_renderLayer == RenderLayers.Player)
         {
             if (Animating)
             {
@@ -3278,7 +3278,7 @@ public class Character : BaseObjectClass
             _NormalView = GameObject.Find("Views").GetComponent<Views>().getView("VIEW3");
             visibleAnimation = _NormalView;
         }
-        if (_renderLayer == RenderLayer.CHARACTER && _SpeechView == null)
+        if (_renderLayer == RenderLayers.Player && _SpeechView == null)
         {
             _SpeechView = GameObject.Find("Views").GetComponent<Views>().getView("VIEW4");
             visibleAnimation = _SpeechView;
@@ -3642,7 +3642,7 @@ public class Character : BaseObjectClass
     /// <param name="prams">@param List</param>
     public void StopMoving(List<string> prams)
     {
-        if (_renderLayer == RenderLayer.CHARACTER)
+        if (_renderLayer == RenderLayers.Player)
         {
             if (CharacterState == CharacterStates.Walking)
             {
