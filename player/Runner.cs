@@ -140,7 +140,12 @@ public class Runner
             case "rclick":
                 string button = words[0] == "click" ? "Mouse0" : "Mouse1";
                 Vector3 at = ScreenPoint(words[1], words[2]);
-                Host.SetMouse(at.x, at.y);
+                if (Input.mousePosition != at)
+                {
+                    // A hand's mouse is over the spot for a frame before it presses: the game reads what is under it then.
+                    Host.SetMouse(at.x, at.y);
+                    Frames(1);
+                }
                 Host.Press(button);
                 Frames(1);
                 Host.Release(button);
@@ -157,6 +162,8 @@ public class Runner
                 else
                 {
                     Host.Press(words[1]);
+                    // Unity's Return key also puts "\n" into Input.inputString (a typed save name ends there).
+                    if (words[1].Equals("Enter", StringComparison.OrdinalIgnoreCase)) Host.Type("\n");
                     Frames(1);
                     Host.Release(words[1]);
                 }
@@ -190,11 +197,16 @@ public class Runner
     // The texts the screen shows now: speech, the action line, dialog options, menu and GUI labels.
     IEnumerable<KeyValuePair<string, string>> Texts()
     {
+        var named = new Dictionary<string, int>();
         foreach (GameObject go in Host.AllObjects(true))
         {
             exSpriteFont font = go.GetComponent<exSpriteFont>();
             if (font != null && font.enabled && (font.renderer == null || font.renderer.enabled) && !string.IsNullOrEmpty(font.text))
-                yield return new KeyValuePair<string, string>(go.name, font.text);
+            {
+                // Texts of one name (a dialog's option lines) each keep their own key: "name|2", "name|3", ...
+                named[go.name] = named.TryGetValue(go.name, out int k) ? k + 1 : 1;
+                yield return new KeyValuePair<string, string>(named[go.name] == 1 ? go.name : go.name + "|" + named[go.name], font.text);
+            }
         }
         int n = 0;
         foreach (var draw in Host.Draws)
@@ -217,7 +229,7 @@ public class Runner
         foreach (var text in now) shown[text.Key] = text.Value;
     }
 
-    static string Label(string key) => key.Contains('#') ? "> " : key + ": ";
+    static string Label(string key) => key.Contains('#') ? "> " : key.Split('|')[0] + ": ";
 
     public string Screen()
     {
@@ -236,7 +248,7 @@ public class Runner
             s.WriteLine(string.Format(CultureInfo.InvariantCulture, "draw {0} {1} at {2},{3} size {4}x{5}{6}", draw.Kind, draw.Texture ?? "",
                 draw.Rect.x, draw.Rect.y, draw.Rect.width, draw.Rect.height, string.IsNullOrEmpty(draw.Text) ? "" : " \"" + draw.Text + "\""));
         foreach (var text in Texts().Where(t => !t.Key.Contains('#')))
-            s.WriteLine("text " + text.Key + ": " + text.Value.Replace("\n", " / "));
+            s.WriteLine("text " + Label(text.Key) + text.Value.Replace("\n", " / "));
         foreach (GameObject go in Host.AllObjects(true))
         {
             Character c = go.GetComponent<Character>();
@@ -246,6 +258,24 @@ public class Runner
             if (o != null && o.Visible)
                 s.WriteLine("object " + go.name + " at " + o.X + "," + o.Y);
         }
+        // The inventory grid: the item each shown slot holds (the active one marked) and the scroll arrows, at their middle.
+        var grid = new List<(int, string)>();
+        foreach (GameObject go in Host.AllObjects(true))
+        {
+            Inventory inventory = go.transform.parent != null ? go.transform.parent.GetComponent<Inventory>() : null;
+            if (inventory == null || go.renderer == null || !go.renderer.enabled || go.GetComponent<BoxCollider>() == null) continue;
+            Vector3 middle = Camera.main.WorldToScreenPoint(go.GetComponent<BoxCollider>().bounds.center);
+            string at = " at " + Mathf.RoundToInt(middle.x) + "," + Mathf.RoundToInt(Height - middle.y);
+            Slot slot = go.GetComponent<Slot>();
+            Item item = slot != null ? inventory.getItemBySlot(slot.slotNumber) : null;
+            if (item != null)
+                grid.Add((slot.slotNumber, "inventory slot " + (slot.slotNumber + 1) + at + ": " + item.description
+                    + (item == GBV._GBV._gui._selectedItem ? " (active)" : "")));
+            else if (go.name.EndsWith("Arrow"))
+                grid.Add((go.name.StartsWith("Up") ? 8 : 9, "inventory " + go.name.Replace("Arrow", "").ToLowerInvariant() + " arrow" + at));
+        }
+        foreach (var line in grid.OrderBy(g => g.Item1))
+            s.WriteLine(line.Item2);
         return s.ToString();
     }
 }

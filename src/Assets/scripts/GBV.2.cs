@@ -373,6 +373,7 @@ public partial class GBV : MonoBehaviour {
 		iKnife = GameObject.Find ("iKnife").GetComponent<Item> ();
 		iLicense = GameObject.Find ("iLicense").GetComponent<Item> ();
 		iLipstick = GameObject.Find ("iLipstick").GetComponent<Item> ();
+		iLumpOfGold = GameObject.Find ("iLumpOfGold").GetComponent<Item> ();
 		iNewspaper = GameObject.Find ("iNewspaper").GetComponent<Item> ();
 		iNoseSponge = GameObject.Find ("iNoseSponge").GetComponent<Item> ();
 		iPhotoBud = GameObject.Find ("iPhotoBud").GetComponent<Item> ();

@@ -19,6 +19,10 @@ public class RenderOrderManager : MonoBehaviour {
 	}
 	
 	public void StartOrderManager(){
+		_characters.Clear();
+		_walkbehinds.Clear();
+		_objects.Clear();
+		_all.Clear();
 		_characters.AddRange(GameObject.FindGameObjectsWithTag("character"));
 		_walkbehinds.AddRange(GameObject.FindGameObjectsWithTag("walkbehind"));
 		_objects.AddRange(GameObject.FindGameObjectsWithTag("object"));
