@@ -10,7 +10,7 @@ using Xunit.Abstractions;
 // each starts with Fester standing at 160,134 (the camera at the room's left), the verb "Walk to".
 // Room 1's placeholder masks (newgame_data.py): hotspots are 32x40 blocks at y 20..60, left to right from x 4 every
 // 36 pixels (path left, rooms sign, open window, saloon sign, saloon doorway, horses, trash can, ...); the street is
-// walkable from y 115 down; region 5 (the saloon door) is 140..165 x 116..126.
+// walkable from y 115 down; region 5 (the saloon door) is 140..165 x 116..126, region 4 200..260 x 130..158.
 public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
 {
     readonly NewGame game;
@@ -225,7 +225,7 @@ public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
     }
 
     [Fact]
-    public void WalkingOntoARegionFiresItsEvent()
+    public void WalkingOntoARegionOrOffItFiresItsEvent()
     {
         bool talked = GBV._GBV.hasFesterTalkedWithBouncer;
         GBV._GBV.hasFesterTalkedWithBouncer = true;              // the doorman has had his say: region 5 only stops Fester
@@ -241,6 +241,18 @@ public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
         {
             GBV._GBV.hasFesterTalkedWithBouncer = talked;
         }
+
+        // Region 4 (200..260 x 130..158): walking off it while the cat sits in the street sends the cat away.
+        GBV.cCat.ChangeRoom(1);
+        GBV.cCat.x = 225;
+        GBV.cCat.y = 152;
+        Settle();
+        Run(At("click", 250, 136));
+        Walk();
+        Assert.Equal(1, GBV.cCat.Room);
+        Run(At("click", 160, 134));                              // room1_os.region4_WalksOff: the cat leaves for room 10
+        Settle();
+        Assert.Equal(10, GBV.cCat.Room);
         Assert.Empty(Host.Errors);
     }
 
@@ -251,6 +263,59 @@ public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
         Assert.True(Said(said, "I have no reason to leave the town just yet."));
         Assert.Equal((15, 137), (GBV.cEgo.X, GBV.cEgo.Y));
         Assert.Equal(1, RoomManager.ActiveRoom);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EveryHotspotObjectAndRegionThatRoomOnesScriptHandlesIsUnderTheMouseSomewhere()
+    {
+        // The ids of room1_os's LookH/InteractH/PickUpH/TalkH/Mode8H/Mode9H, LookO/.../UseInvO and OverRegion/region<N>_*.
+        var hotspots = new (int id, string name, int x)[]
+        {
+            (15, "Path left", 20), (1, "Rooms sign", 56), (3, "Open window", 92), (6, "Saloon sign", 128), (8, "Saloon doorway", 164),
+            (7, "Horses", 200), (13, "Trash can", 236), (5, "Pharmacy sign", 272), (14, "Pharmacy doorway", 308),
+            (16, "Path down", 344), (11, "Path right", 380),
+        };
+        var objects = new (string name, string description, int x, int y)[]
+        {
+            ("oPharmacyDoor", "Pharmacy door", 312, 90), ("oWindow2", "Window", 50, 50), ("oFunnel", "Funnel", 256, 64),
+            ("oFunnelDropped", "Funnel", 236, 139),
+        };
+        Room room = GBV._GBV._rm.getCurrentRoom();
+        foreach (var o in objects.Skip(1)) GameObject.Find(o.name).GetComponent<Object_o>().Visible = true;
+        try
+        {
+            Run("wait 2");
+            foreach (var h in hotspots)
+            {
+                Assert.Contains(room.GetComponentsInChildren<Hotspot>(), x => x.HotspotID == h.id && x.Description == h.name);
+                if (h.x - (CameraX - 160) >= 320)
+                {
+                    Run(At("click", 300, 130));                  // the right end of the street is off the screen: walk there
+                    Walk();
+                }
+                Assert.Contains("font_ui_font: Walk to " + h.name + "\n", Run(At("move", h.x, 40), "wait 1"));
+            }
+            Run(At("click", 160, 134));
+            Walk();
+            foreach (var o in objects)
+                Assert.Contains("font_ui_font: Walk to " + o.description + "\n", Run(At("move", o.x, o.y), "wait 1", At("move", 200, 90), "wait 1"));
+        }
+        finally
+        {
+            foreach (var o in objects.Skip(1)) GameObject.Find(o.name).GetComponent<Object_o>().Visible = false;
+            Run("wait 2");
+        }
+        // Regions 4, 5 and 6 each cover walkable pixels that a click can reach (above the verb panel, y < 144).
+        foreach (int id in new[] { 4, 5, 6 })
+        {
+            Region region = room.GetComponentsInChildren<Region>().Single(r => r.RegionID == id);
+            bool reachable = false;
+            for (int x = 0; x <= region._pixelTable.GetUpperBound(0); x++)
+                for (int y = 0; y < 144; y++)
+                    reachable |= region._pixelTable[x, y] && room._pixelTable[x, y];
+            Assert.True(reachable, "region " + id);
+        }
         Assert.Empty(Host.Errors);
     }
 

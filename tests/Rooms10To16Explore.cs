@@ -33,10 +33,12 @@ public class Rooms10To16Explore : IClassFixture<NewGame>
                 f.SetValue(GBV._GBV, Convert.ChangeType(w[2], f.FieldType));
             }
             else if (line.StartsWith("!add ")) GBV.cEgo.AddInventory((Item)typeof(GBV).GetField(line.Substring(5)).GetValue(GBV._GBV));
+            else if (line == "!closedialog") GBV._GBV._gui.closeDialog();
             else if (line == "screen") { sb.Append(game.Out.ToString().Substring(at)); at = game.Out.ToString().Length; sb.Append(game.Runner.Screen()); }
             else game.Runner.Run(line);
             sb.Append(game.Out.ToString().Substring(at)); at = game.Out.ToString().Length;
             foreach (var e in Host.Errors.Skip(errs)) sb.AppendLine("ERROR: " + e);
+            if (line.StartsWith("wait")) { var sm = ScriptManager._sm; var g = GBV._GBV._gui; sb.AppendLine("sm half " + sm._halfBlocking + " blocking " + sm._blocking + " cut " + sm._insideCutscene + " rep " + sm._RepeatedlyExecute + " while " + sm._whileFuncs + " gui " + g.guiEnabled + " dlg " + g.showingDialogs + " adv " + g.showingAdventureGUI + " onlyCursor " + Cursor.onlyCursor + " canClick " + g.canClickOnWorld()); }
             if (line.StartsWith("wait") && GBV._GBV._rm.getCurrentRoom().Number == 13) sb.AppendLine("hiccup view " + GBV.cWildbill.View + " loop " + GBV.cWildbill.Loop + " frame " + GBV.cWildbill.Frame + " ego view " + GBV.cEgo.View);
             if (line.StartsWith("wait") && GBV._GBV._rm.getCurrentRoom().Number == 16) sb.AppendLine("sheriff view " + GBV.cSheriff.View + " loop " + GBV.cSheriff.Loop + " frame " + GBV.cSheriff.Frame + " anim " + GBV.cSheriff.Animating);
             if (line.StartsWith("wait")) sb.AppendLine("[" + line + "] room " + RoomManager.ActiveRoom + " ego " + GBV.cEgo.X + "," + GBV.cEgo.Y + " queue " + string.Join(",", ScriptManager._sm.scriptQueue));

@@ -47,11 +47,12 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
         return condition();
     }
 
-    // Nothing queued, no cutscene, no fade: the player has the game.
+    // Nothing queued, no cutscene, no fade, Fester standing: the player has the game.
     static bool Calm()
     {
         FadeToBlack fade = GameObject.Find("FadeToBlack").GetComponent<FadeToBlack>();
-        return ScriptManager._sm.scriptQueue.Count == 0 && !ScriptManager._sm._insideCutscene && !fade.fadeIn && !fade.wait && !fade.fadeOut;
+        return ScriptManager._sm.scriptQueue.Count == 0 && !ScriptManager._sm._insideCutscene && !fade.fadeIn && !fade.wait && !fade.fadeOut
+            && !GBV.cEgo.Moving;
     }
 
     // Enters a room by the cEgo.ChangeRoom call that a room script makes, and waits until it has faded in.
@@ -67,7 +68,7 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
         foreach (string line in lines)
         {
             int found = said.IndexOf(line, at, StringComparison.Ordinal);
-            Assert.True(found >= 0, "not said (in order): " + line + "\n--- said:\n" + said);
+            Assert.True(found >= 0, "not said (in order): " + line + "\n--- said:\n" + said + "\n--- screen:\n" + game.Runner.Screen());
             at = found + line.Length;
         }
     }
@@ -75,6 +76,14 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
     void AssertNoErrors() => Assert.Empty(Host.Errors.Skip(errorsAt));
 
     static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    // A click on the inventory slot that shows the item (4 slots a row from x 160, 40 wide, rows 25 high from y 150).
+    static string ClickItem(Item item)
+    {
+        int i = Find<Inventory>("Inventory").inventoryItems.IndexOf(item);
+        Assert.True(i >= 0 && i < 8, item.name + " is not shown in the inventory");
+        return "click " + (180 + 40 * (i % 4)) + " " + (160 + 25 * (i / 4));
+    }
 
     [Fact, Rooms10To16Step(1)]
     public void Room11_TheMapOpensAtLoamsmouthsLeftEdgeAndLoamsmouthOnItLeadsBack()
@@ -122,8 +131,8 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
     public void Room13_HiccupGreetsFesterAndSitsHimDownForTheContest()
     {
         Enter(13);   // room 6, Hiccup's door
-        Assert.Equal(13, GBV.cWildbill.Room);
         Assert.True(Until(Calm, 4000));
+        Assert.Equal(13, GBV.cWildbill.Room);
         AssertSaid(Said(), "Hiccup: So, what brings you here in Loamsmouth, Burp?", "Fester: Well, I-",
             "Hiccup: Have a seat, Burp!", "Hiccup: Just hold on a sec. This'll be done in a jiffy.");
         Assert.Equal(105, GBV.cEgo.View);
@@ -135,10 +144,21 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
     [Fact, Rooms10To16Step(4)]
     public void Room13_ThePolishRunsOnToTheContestAndThePillPutsHiccupOutThenTheDoorLeadsToRoom6()
     {
-        Assert.True(Until(() => Said().Contains("Hiccup: You go first, Burp.") && Calm(), 6000), "the polishing never ended");
-        // the contest's dialog (dHiccup4, not in the project) would end like this, the pill in Hiccup's mug
-        GBV._GBV.room13_mugContentsHiccup = 2;
+        // while Hiccup polishes his tooth, a sponge goes into Fester's mug and a pill into Hiccup's
+        GBV.cEgo.AddInventory(GBV._GBV.iSponge);
+        GBV.cEgo.AddInventory(GBV._GBV.iPill);
+        Do("wait 2");
+        Do("button Use", ClickItem(GBV._GBV.iSponge), "click 191 73");
+        Assert.True(Until(Calm));
+        Do("button Use", ClickItem(GBV._GBV.iPill), "click 177 73");
+        Assert.True(Until(Calm));
+        Assert.Equal((1, 2), (GBV._GBV.room13_mugContentsFester, GBV._GBV.room13_mugContentsHiccup));
+
+        Assert.True(Until(() => game.Out.ToString().IndexOf("Hiccup: You go first, Burp.", outAt) >= 0 && Calm(), 6000), "the polishing never ended");
+        AssertSaid(Said(), "Hiccup: Almost done!", "Hiccup: Done!", "Hiccup: Lemme just fill up the mugs.");
+        // the contest's dialog dHiccup4 has no script in the project: it would end so
         GBV._GBV.isHiccupDialogOver = true;
+        GBV._GBV._gui.closeDialog();
         Assert.True(Until(() => GBV._GBV.isHiccupPassedOut && Calm(), 6000), "Hiccup never passed out");
         Assert.True(Find<Object_o>("oHiccup").Visible && Find<Object_o>("oGoldTooth").Visible);
         Assert.Equal(-1, GBV.cWildbill.Room);
@@ -205,7 +225,8 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
     public void Room10_TheCatFedAFishCookieFollowsFesterOutOfTheAlley()
     {
         GBV.cEgo.AddInventory(GBV._GBV.iFishCookie);
-        Do("wait 2", "button Use", "click 220 160", "click 230 115");
+        Do("wait 2");
+        Do("button Use", ClickItem(GBV._GBV.iFishCookie), "click 230 115");
         Assert.True(Until(Calm));
         AssertSaid(Said(), "Fester: I think I got his attention.");
         Assert.True(GBV._GBV.isCatFollowing);
@@ -268,7 +289,7 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
         Assert.True(Until(Calm));
         GBV._GBV.isLocationShackActive = true;   // Bud's shack is known (no script in the project sets it)
         Do("click 2 130");   // Fester comes from room 8 at x 185: two walks to the left edge
-        Assert.True(Until(() => RoomManager.ActiveRoom == 11 || !GBV.cEgo.Moving && Calm()));
+        Assert.True(Until(() => RoomManager.ActiveRoom == 11 || Calm()));
         if (RoomManager.ActiveRoom == 1) Do("click 2 130");
         Assert.True(Until(() => RoomManager.ActiveRoom == 11), "the map never came");
         Assert.True(Until(Calm));

@@ -1,55 +1,274 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Rooms 19, 20, 21, 23, 24 and 26 as a player enters them: each test takes Fester to a room next door and through the
+// exit that leads into the room, then gets a reply of the room's script. The tests share one game (the NewGame
+// fixture) and go room to room from wherever the last test left Fester.
 public class Rooms19To29Tests : IClassFixture<NewGame>
 {
     readonly NewGame game;
-    readonly ITestOutputHelper log;
 
-    public Rooms19To29Tests(NewGame game, ITestOutputHelper log)
+    public Rooms19To29Tests(NewGame game)
     {
         this.game = game;
-        this.log = log;
     }
 
     void Do(params string[] commands)
     {
-        foreach (string c in commands) game.Runner.Run(c);
+        foreach (string command in commands) game.Runner.Run(command);
     }
 
     // A click at a room pixel, where the camera shows it now.
-    void Click(int x, int y, string how = "click")
+    void ClickAt(int x, int y, string how = "click")
     {
         int sx = x - (int)(Camera.main.transform.position.x - 160);
-        game.Runner.Run(how + " " + sx + " " + y);
+        Assert.InRange(sx, 0, 319);
+        Do(how + " " + sx + " " + y);
+    }
+
+    // Runs frames until Fester stands in the room with nothing queued, no fade and no walk.
+    void WaitIdle(int room, int limit = 4000)
+    {
+        FadeToBlack fade = MainScript.instance._fToB;
+        for (int i = 0; i < limit; i++)
+        {
+            if (RoomManager.ActiveRoom == room && ScriptManager._sm.scriptQueue.Count == 0 && !fade.fadeIn && !fade.wait
+                && !fade.fadeOut && !GBV.cEgo.Moving)
+                return;
+            game.Runner.Frames(1);
+        }
+        Assert.Fail("not idle in room " + room + " (room " + RoomManager.ActiveRoom + ", queue "
+            + string.Join(",", ScriptManager._sm.scriptQueue.Take(5)) + ")\n" + game.Out.ToString().Substring(Math.Max(0, game.Out.ToString().Length - 1500)));
+    }
+
+    // Fester put into a room by ChangeRoom, as a script puts him there (the room next door of the one under test).
+    void PutInto(int room, int x, int y)
+    {
+        if (RoomManager.ActiveRoom != room)
+        {
+            GBV.cEgo.ChangeRoom(room, x, y);
+            WaitIdle(room);
+        }
+    }
+
+    string SaidSince(int at) => game.Out.ToString().Substring(at);
+
+    // Room 8 (the general store's street) -> its left edge -> room 19.
+    void EnterRoom19FromRoom8()
+    {
+        PutInto(8, 125, 137);
+        Do("click 2 125");
+        WaitIdle(19);
+        Assert.Equal(8, GBV.cEgo.PreviousRoom);
     }
 
     [Fact]
-    public void Explore()
+    public void Room19OutsideGunsNBalloonsIsEnteredFromTheStoresLeftEdgeAndAnswersALookAtThePuddle()
     {
+        EnterRoom19FromRoom8();
+        Assert.Equal((409, 132), (GBV.cEgo.X, GBV.cEgo.Y));   // walked in from 440,128
         int at = game.Out.ToString().Length;
-        int errs = Host.Errors.Count;
-        foreach (string line in System.IO.File.ReadAllLines("/tmp/i8c/explore.txt"))
+        Do("button LookAt");
+        ClickAt(370, 136);
+        WaitIdle(19);
+        Assert.Contains("Fester: It's spread across the road.", SaidSince(at));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Room21TheShedIsEnteredThroughItsDoorInRoom19AndAnswersALookAtTheJar()
+    {
+        EnterRoom19FromRoom8();
+        ClickAt(200, 130);
+        WaitIdle(19);
+        ClickAt(90, 90);   // the shed door: walk to it, onto region 3
+        WaitIdle(21);
+        Assert.Equal((211, 124), (GBV.cEgo.X, GBV.cEgo.Y));
+        int at = game.Out.ToString().Length;
+        Do("button LookAt");
+        ClickAt(146, 50);
+        WaitIdle(21);
+        Assert.Contains("Fester: It's a huge, empty jar.", SaidSince(at));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Room24GunsNBalloonsIsEnteredThroughTheShopDoorInRoom19AndAnswersALookAtTheLamp()
+    {
+        EnterRoom19FromRoom8();
+        ClickAt(365, 90);   // the shop door: walk to it, onto region 4
+        WaitIdle(24);
+        Assert.Equal((47, 133), (GBV.cEgo.X, GBV.cEgo.Y));
+        Assert.True(GBV.cClown.GetComponent<MeshRenderer>().enabled, "the clown is not shown");
+        int at = game.Out.ToString().Length;
+        Do("button LookAt");
+        ClickAt(290, 40);   // hLamp
+        WaitIdle(24);
+        Assert.Contains("Fester: Groovy.", SaidSince(at));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Room23TheBankIsEnteredThroughItsDoorInRoom3AndItsRobberyEndsBackOutside()
+    {
+        // Room 1's right edge leads to room 3, where Fester comes in on the left beside the bank.
+        PutInto(1, 300, 130);
+        for (int i = 0; i < 3 && RoomManager.ActiveRoom == 1; i++)
         {
-            if (line.StartsWith("@room ")) GBV.cEgo.ChangeRoom(int.Parse(line.Substring(6)));
-            else if (line.StartsWith("@prev ")) { game.Runner.Frames(1); GBV.cEgo.PreviousRoom = int.Parse(line.Substring(6)); }
-            else if (line.StartsWith("@set "))
-            {
-                string[] w = line.Split(' ');
-                var f = typeof(GBV).GetField(w[1]);
-                f.SetValue(GBV._GBV, Convert.ChangeType(w[2], f.FieldType));
-            }
-            else if (line.StartsWith("@inv ")) GBV.cEgo.AddInventory((Item)typeof(GBV).GetField(line.Substring(5)).GetValue(GBV._GBV));
-            else if (line.StartsWith("@click ")) Click(int.Parse(line.Split(' ')[1]), int.Parse(line.Split(' ')[2]));
-            else if (line.StartsWith("@ending")) GlobalScript.instance.EpisodeEnding();
-            else if (line.StartsWith("@q") && GameObject.Find("Rooms") == null) log.WriteLine("frame " + Host.Frame + " no game; " + game.Runner.Screen());
-            else if (line.StartsWith("@q")) log.WriteLine("frame " + Host.Frame + " room " + RoomManager.ActiveRoom + " queue: " + string.Join(",", ScriptManager._sm.scriptQueue.Take(8)) + " ego " + GBV.cEgo.X + "," + GBV.cEgo.Y + " cam " + Camera.main.transform.position);
-            else game.Runner.Run(line);
+            Do("click 318 130");
+            for (int f = 0; f < 300 && RoomManager.ActiveRoom == 1; f++) game.Runner.Frames(1);
         }
-        log.WriteLine(game.Out.ToString().Substring(at));
-        log.WriteLine("ERRORS:\n" + string.Join("\n", Host.Errors.Skip(errs)));
+        WaitIdle(3);
+        // The bank is open on the first visit (room 3's data shows the "closed" sign from the start).
+        GameObject.Find("oClosedSign").GetComponent<Object_o>().Visible = false;
+        game.Runner.Frames(2);
+        int at = game.Out.ToString().Length;
+        Do("button Open");
+        ClickAt(100, 80);   // oBankDoorClosed
+        for (int i = 0; i < 1000 && RoomManager.ActiveRoom != 23; i++) game.Runner.Frames(1);
+        Assert.Equal(23, RoomManager.ActiveRoom);
+        WaitIdle(3, 6000);
+        string said = SaidSince(at);
+        string[] lines =
+        {
+            "Boss robber: Hand over the cash, lady!", "Fester: Owie.", "Sheriff: What's all this then?",
+            "Robbers: We're SO going to get / you for this!!", "Boy: When I grow up, I want to / be a hero too, ma!",
+        };
+        int from = 0;
+        foreach (string line in lines)
+        {
+            int found = said.IndexOf(line, from, StringComparison.Ordinal);
+            Assert.True(found >= 0, "not said (in order): " + line);
+            from = found;
+        }
+        Assert.Equal(23, GBV.cEgo.PreviousRoom);
+        Assert.Equal((101, 100), (GBV.cEgo.X, GBV.cEgo.Y));
+        Assert.Equal(1, GBV._GBV.room23_hasFesterVisitedBank);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Room26TheDreamEndsWithFesterFallingIntoBudsShackRoom20WhichAnswersALookAtTheFireplace()
+    {
+        // Room 9 (outside the shack) has no script in the project: ChangeRoom(26) is what its way into the shack would call.
+        int at = game.Out.ToString().Length;
+        GBV.cEgo.ChangeRoom(26);
+        WaitIdle(20, 8000);
+        string said = SaidSince(at);
+        string[] lines =
+        {
+            "Fester: Ouch... My head.", "Bud: Fester...", "Bud: STAY AWAY FROM THE GOLD!", "Ghost: Ahem.",
+            "Fester: AAAAAAAAAHHHHHHHHHHHHH!!!", "Fester: Ouch.",
+        };
+        int from = 0;
+        foreach (string line in lines)
+        {
+            int found = said.IndexOf(line, from, StringComparison.Ordinal);
+            Assert.True(found >= 0, "not said (in order): " + line);
+            from = found;
+        }
+        Assert.Equal(26, GBV.cEgo.PreviousRoom);
+        Assert.True(GBV._GBV._gui.guiEnabled, "the GUI is off after the fall");
+
+        at = game.Out.ToString().Length;
+        Do("button LookAt");
+        ClickAt(30, 20);   // hFireplace
+        WaitIdle(20);
+        Assert.Contains("Fester: Not designed for butt landing.", SaidSince(at));
+        Assert.Empty(Host.Errors);
+    }
+}
+
+// The ending, in a game of its own (it tears the game down): Fester, with everything Bob asked for, uses the bullet on
+// Bob in the saloon; GlobalScript.EpisodeEnding leads through rooms 28, 1, 28, 25, 28, 29 and 13 to ExitToMenu, which
+// returns to the main menu with the game torn down; the menu's "new game" then starts a fresh game.
+public class Rooms19To29EndingTests : IClassFixture<NewGame>
+{
+    readonly NewGame game;
+
+    public Rooms19To29EndingTests(NewGame game)
+    {
+        this.game = game;
+    }
+
+    void Do(params string[] commands)
+    {
+        foreach (string command in commands) game.Runner.Run(command);
+    }
+
+    [Fact]
+    public void TheEndingLeadsThroughTheTextScreensTheCampfireAndTheCreditsToHiccupsRoomAndBackToTheMainMenu()
+    {
+        // What the finished puzzles leave (dBob1, the dialog that would tell Bob about the ride, has no script).
+        GBV._GBV.permissionToEnterSaloon = true;
+        GBV._GBV.lanceKnowsAboutWatch = true;
+        GBV._GBV.lanceKnowsAboutGun = true;
+        GBV._GBV.lanceKnowsAboutAmmo = true;
+        GBV._GBV.lanceKnowsAboutRide = true;
+        GBV.cEgo.AddInventory(GBV._GBV.iBullet);
+        int at = game.Out.ToString().Length;
+        Do("click 150 120", "wait 400");   // the saloon doorway
+        Assert.Equal(2, RoomManager.ActiveRoom);
+        Do("button Use", "click 220 170", "wait 2");   // the bullet, second in the inventory
+        int lanceX = 133 - (int)(Camera.main.transform.position.x - 160);
+        Do("click " + lanceX + " 115");
+
+        var rooms = new List<int> { 2 };
+        bool twoAndAHalf = false, toBeContinued = false;
+        float creditsScrolledTo = 0;
+        MainMenuController menu = MainMenuController.instance;
+        for (int frame = 0; frame < 20000 && !menu.gameObject.activeInHierarchy; frame++)
+        {
+            game.Runner.Frames(1);
+            if (GameObject.Find("Rooms") == null) continue;
+            int room = RoomManager.ActiveRoom;
+            if (room != rooms[rooms.Count - 1]) rooms.Add(room);
+            if (room == 28 && rooms.Count == 4)
+                twoAndAHalf |= GameObject.Find("oTwoAndAHalf").GetComponent<Object_o>().Visible;
+            if (room == 28 && rooms.Count == 6)
+                toBeContinued |= GameObject.Find("oToBeContinued").GetComponent<Object_o>().Visible;
+            if (room == 29)
+                creditsScrolledTo = Math.Min(creditsScrolledTo, Camera.main.transform.position.y);
+        }
+
+        Assert.Equal(new[] { 2, 28, 1, 28, 25, 28, 29, 13 }, rooms);
+        string said = game.Out.ToString().Substring(at);
+        string[] lines =
+        {
+            "Fester: I already told him / about the ammo.", "Bob: So... I suppose you're ready / to leave, then?",
+            "Fester: Enough with the hemorrhoids / already!", "Bob: That's an impressive, umm, / steed you've got there.",
+            "Fester: Hey guys! Wait up!", "Fester: You know...", "Fester: Pancakes! Pancakes are yummy.", "Fester: What?",
+            "Hiccup: *GASP*", "Hiccup: Who am I kidding?",
+        };
+        int from = 0;
+        foreach (string line in lines)
+        {
+            int found = said.IndexOf(line, from, StringComparison.Ordinal);
+            Assert.True(found >= 0, "not said (in order): " + line);
+            from = found;
+        }
+        Assert.True(twoAndAHalf, "\"two and a half hours later\" was not shown");
+        Assert.True(toBeContinued, "\"to be continued\" was not shown");
+        Assert.True(creditsScrolledTo < -2000, "the credits did not scroll: " + creditsScrolledTo);
+
+        // The game is torn down and the main menu is back.
+        game.Runner.Frames(2);
+        foreach (string part in new[] { "Camera", "Rooms", "Characters", "GlobalScript", "Cursor", "ScriptManager", "Views" })
+            Assert.True(GameObject.Find(part) == null, part + " is still there");
+        Assert.False(MainScript.romStart);
+        Assert.False(GameObject.Find("Audio").GetComponent<AudioSource>().isPlaying);
+        Assert.Contains("menu: Main", game.Runner.Screen());
+        Assert.Empty(Host.Errors);
+
+        // Its "new game" starts a fresh game.
+        Do("click 160 58");
+        for (int frame = 0; frame < 3000 && RoomManager.ActiveRoom != 17; frame++) game.Runner.Frames(1);
+        Assert.Equal(17, RoomManager.ActiveRoom);
+        Assert.False(menu.gameObject.activeInHierarchy);
+        Assert.False(GBV._GBV.gameCompleted);
+        Assert.Empty(Host.Errors);
     }
 }

@@ -2,212 +2,350 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Rooms 2 to 9 in one new game: each test takes Fester from wherever the last one left him to the room that leads
+// to its room (by the cEgo.ChangeRoom call a room script makes), enters its room there as a player does (an edge, a
+// door, a hotspot to walk to) and gets a reply of its script. Rooms 7 and 9 are only reached from rooms of others
+// (the map, Bud's shack): they are entered by the cEgo.ChangeRoom call those rooms make.
 public class Rooms2To9Tests : IClassFixture<NewGame>
 {
     readonly NewGame game;
-    readonly ITestOutputHelper log;
+    int outAt, errorsAt, logAt;
 
-    public Rooms2To9Tests(NewGame game, ITestOutputHelper log)
+    public Rooms2To9Tests(NewGame game)
     {
         this.game = game;
-        this.log = log;
+        outAt = game.Out.ToString().Length;
+        errorsAt = Host.Errors.Count;
+        logAt = Host.Log.Count;
+    }
+
+    // What was said or shown since the test began (or since the last call), the lines of a bubble joined.
+    string Said()
+    {
+        string all = game.Out.ToString();
+        string said = all.Substring(outAt).Replace(" / ", " ");
+        outAt = all.Length;
+        return said;
     }
 
     void Do(params string[] commands)
     {
-        foreach (string c in commands) game.Runner.Run(c);
+        foreach (string command in commands) game.Runner.Run(command);
     }
 
-    // A click at a room pixel, where the camera shows it now.
-    void Click(int x, int y, string how = "click")
+    bool Until(Func<bool> condition, int max = 3000)
     {
-        int sx = x - (int)(Camera.main.transform.position.x - 160);
-        game.Runner.Run(how + " " + sx + " " + y);
+        for (int i = 0; i < max && !condition(); i++) game.Runner.Frames(1);
+        return condition();
     }
 
-    void Step(string what, params string[] commands)
+    // Nothing queued, no cutscene, no fade, Fester standing: the player has the game.
+    static bool Calm()
     {
-        int at = game.Out.ToString().Length;
-        Do(commands);
-        log.WriteLine("=== " + what + " (room " + RoomManager.ActiveRoom + ", ego " + GBV.cEgo.X + "," + GBV.cEgo.Y + ", errors " + Host.Errors.Count + ", queue " + string.Join(",", ScriptManager._sm.scriptQueue) + (ScriptManager._sm._insideCutscene ? " CUTSCENE" : "") + ")");
-        log.WriteLine(game.Out.ToString().Substring(at));
+        FadeToBlack fade = GameObject.Find("FadeToBlack").GetComponent<FadeToBlack>();
+        return ScriptManager._sm.scriptQueue.Count == 0 && !ScriptManager._sm._insideCutscene && !fade.fadeIn && !fade.wait && !fade.fadeOut
+            && !GBV.cEgo.Moving;
     }
 
-    void StepClick(string what, string verb, int x, int y, int wait)
+    void Settle() => Assert.True(Until(Calm), "the game never settled:\n" + game.Runner.Screen());
+
+    // Fester in this room, standing at x,y: by a room script's cEgo.ChangeRoom call where he is elsewhere.
+    void At(int room, int x, int y)
     {
-        int at = game.Out.ToString().Length;
+        // from room 5 room 1 takes Fester in through the window onto its roof: go by the saloon (and down from the roof)
+        if (room == 1 && (RoomManager.ActiveRoom == 5 || GBV._GBV.room1_isFesterOnRoof)) At(2, 252, 100);
+        if (RoomManager.ActiveRoom != room)
+        {
+            GBV.cEgo.ChangeRoom(room);
+            Assert.True(Until(() => RoomManager.ActiveRoom == room), "room " + room + " never came");
+        }
+        Settle();
+        GBV.cEgo.x = x;
+        GBV.cEgo.y = y;
+        Do("wait 2");
+        Settle();
+        Said();
+    }
+
+    // A click at a room pixel, where the camera shows it now (rooms 1 and 2 are wider than the screen).
+    void Click(int x, int y, string verb = null)
+    {
         if (verb != null) Do("button " + verb);
-        Click(x, y);
-        Do("wait " + wait);
-        log.WriteLine("=== " + what + " (room " + RoomManager.ActiveRoom + ", ego " + GBV.cEgo.X + "," + GBV.cEgo.Y + ", errors " + Host.Errors.Count + ", queue " + string.Join(",", ScriptManager._sm.scriptQueue) + (ScriptManager._sm._insideCutscene ? " CUTSCENE" : "") + ")");
-        log.WriteLine(game.Out.ToString().Substring(at));
+        int sx = x - (int)(Camera.main.transform.position.x - 160);
+        Do("click " + sx + " " + y);
     }
 
-    [Fact]
-    public void Explore()
+    // Through an exit of the room: a click (walk to, or a verb) and the room that comes of it.
+    void Exit(int x, int y, int room, string verb = null)
     {
-        StepClick("walk right", null, 300, 130, 200);
-        StepClick("path right to 3", null, 398, 130, 600);
-        Step("screen 3", "screen");
-        StepClick("look bank", "LookAt", 100, 60, 80);
-        StepClick("look bottle", "LookAt", 187, 118, 80);
-        StepClick("pick bottle", "PickUp", 187, 118, 200);
-        StepClick("press button", "Use", 227, 79, 300);
-        StepClick("open sheriff door", "Open", 265, 80, 300);
-        StepClick("path left to 1", null, 5, 120, 600);
-        StepClick("walk to middle", null, 190, 135, 300);
-        StepClick("path down to 8", null, 344, 40, 600);
-        Step("screen 8", "screen");
-        StepClick("look rope", "LookAt", 308, 35, 120);
-        StepClick("look sign", "LookAt", 72, 70, 80);
-        StepClick("open door", "Open", 160, 80, 300);
-        StepClick("path down to 1", null, 110, 140, 600);
-        GBV._GBV.permissionToEnterSaloon = true;
-        StepClick("to saloon", null, 150, 120, 600);
-        Step("screen 2", "screen");
-        StepClick("look mirror", "LookAt", 80, 40, 80);
-        StepClick("talk dead guy", "TalkTo", 164, 98, 80);
-        StepClick("pick knife", "PickUp", 175, 103, 300);
-        StepClick("use spittoon", "Use", 90, 120, 300);
-        StepClick("look piano bottle", "LookAt", 380, 96, 300);
-        StepClick("stairs up", null, 232, 50, 600);
-        StepClick("look door 1", "LookAt", 100, 60, 80);
-        StepClick("open window", "Open", 270, 70, 400);
-        StepClick("open door 2", "Open", 200, 60, 600);
-        StepClick("stairs up to 6", null, 156, 50, 600);
-        StepClick("look door 4", "LookAt", 200, 60, 80);
-        StepClick("open door 3", "Open", 105, 60, 900);
-        StepClick("stairs down to 5", null, 156, 50, 600);
-        StepClick("stairs down to 2", null, 20, 70, 600);
-        StepClick("door to 1", null, 200, 140, 600);
-        StepClick("walk right", null, 300, 130, 200);
-        StepClick("open pharmacy", "Open", 310, 90, 600);
-        StepClick("look cookies", "LookAt", 137, 65, 1200);
-        StepClick("look boost", "LookAt", 30, 12, 900);
-        StepClick("exit to 1", null, 100, 140, 600);
-        Step("to 7", "wait 1");
-        GBV.cEgo.ChangeRoom(7);
-        Step("in 7", "wait 1200", "screen");
-        StepClick("look lake", "LookAt", 260, 130, 200);
-        StepClick("walk into smell", null, 180, 110, 600);
-        GBV.cEgo.ChangeRoom(9);
-        Step("in 9", "wait 300", "screen");
-        log.WriteLine(string.Join("\n", Host.Errors));
+        Click(x, y, verb);
+        Assert.True(Until(() => RoomManager.ActiveRoom == room), "room " + room + " never came:\n" + Said() + "\n" + game.Runner.Screen());
+        Settle();
     }
 
-    [Fact]
-    public void Explore2()
-    {
-        // the cat follows from room 1 into room 3
-        GBV.cCat.ChangeRoom(1);
-        GBV._GBV.isCatFollowing = true;
-        Step("cat in 1", "wait 5", "screen");
-        StepClick("walk right", null, 300, 130, 200);
-        StepClick("path right to 3", null, 398, 130, 900);
-        Step("screen 3", "screen");
-        log.WriteLine("cat room " + GBV.cCat.Room + " dog room " + GBV.cDoggie.Room + " following " + GBV._GBV.isCatFollowing);
-        StepClick("path left to 1", null, 5, 120, 600);
-        // reporter
-        GBV._GBV.photoPuzzleProgression = 1;
-        StepClick("walk to middle", null, 190, 135, 300);
-        StepClick("path down to 8", null, 344, 40, 3000);
-        Step("screen 8", "wait 2000", "screen");
-        log.WriteLine("photo " + GBV._GBV.photoPuzzleProgression + " lipstick " + GBV._GBV.room8_lipstickAppears);
-        StepClick("path down to 1", null, 110, 140, 600);
-        GBV.cEgo.AddInventory(GBV._GBV.iIDCard);
-        StepClick("walk to middle", null, 190, 135, 300);
-        StepClick("path down to 8", null, 344, 40, 600);
-        Step("screen 8", "wait 600", "screen");
-        StepClick("look sign", "LookAt", 72, 70, 80);
-        StepClick("doorway", null, 164, 90, 600);
-        Step("screen 15", "screen");
-        log.WriteLine(string.Join("\n", Host.Errors));
-    }
-
-    [Fact]
-    public void Explore3()
-    {
-        GBV._GBV.permissionToEnterSaloon = true;
-        StepClick("to saloon", null, 150, 120, 600);
-        StepClick("pick knife", "PickUp", 175, 103, 300);
-        log.WriteLine("knife " + GBV.cEgo.HasInventory(GBV._GBV.iKnife));
-        StepClick("stairs up", null, 232, 50, 600);
-        Step("inv", "button Use", "click 215 165", "wait 2");
-        log.WriteLine("active " + GBV.cEgo.ActiveInventory + " mode " + GBV._GBV._gui._command?.command);
-        StepClick("use knife on window", null, 270, 70, 600);
-        StepClick("walk through window", null, 270, 70, 900);
-        Step("screen", "screen");
-        GBV.cEgo.ChangeRoom(8);
-        Step("in 8", "wait 400");
-        StepClick("path left to 19", null, 5, 120, 600);
-        GBV.cEgo.ChangeRoom(8);
-        Step("in 8", "wait 400");
-        StepClick("alley to 10", null, 12, 70, 600);
-        GBV.cEgo.ChangeRoom(7);
-        Step("in 7", "wait 1200");
-        StepClick("path left to 11", null, 5, 110, 600);
-        log.WriteLine(string.Join("\n", Host.Errors));
-    }
-
+    // Uses an inventory item: the Use button, then the item's slot (four slots a row from x 160, rows at y 153 and 178).
     void UseItem(Item item)
     {
-        var slots = GameObject.Find("Inventory").GetComponent<Inventory>().inventoryItems;
-        int k = slots.IndexOf(item);
+        int k = GameObject.Find("Inventory").GetComponent<Inventory>().inventoryItems.IndexOf(item);
+        Assert.True(k >= 0 && k < 8, item.name + " is not in the first two rows of the inventory");
         Do("button Use", "click " + (180 + 40 * (k % 4)) + " " + (162 + 25 * (k / 4)), "wait 2");
     }
 
-    // Clicks a dialog option by its text.
-    void ClickOption(string text)
+    void AssertSaid(string said, params string[] lines)
     {
-        foreach (exSpriteFont f in GameObject.Find("DialogManager").GetComponentsInChildren<exSpriteFont>())
+        int at = 0;
+        foreach (string line in lines)
         {
-            if (f.text == text)
-            {
-                Vector3 p = f.transform.position;
-                int sx = (int)(p.x - (Camera.main.transform.position.x - 160)) + 10;
-                int sy = (int)(-p.y) + 4;
-                log.WriteLine("option at " + sx + "," + sy);
-                Do("click " + sx + " " + sy);
-                return;
-            }
+            int found = said.IndexOf(line, at, StringComparison.Ordinal);
+            Assert.True(found >= 0, "not said (in order): " + line + "\n--- said:\n" + said + "\n--- screen:\n" + game.Runner.Screen());
+            at = found + line.Length;
         }
-        log.WriteLine("no option " + text);
+    }
+
+    // No exception and no error in the log since the test began.
+    void AssertNoErrors()
+    {
+        Assert.Empty(Host.Errors.Skip(errorsAt));
+        Assert.Empty(LoggedErrors());
+    }
+
+    string[] LoggedErrors()
+    {
+        lock (Host.Log) return Host.Log.Skip(logAt).Where(l => l.StartsWith("Error: ")).ToArray();
+    }
+
+    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    [Fact]
+    public void Room2_TheSaloonDoorwayLeadsInAndTheMirrorAnswers()
+    {
+        At(1, 160, 134);
+        GBV._GBV.permissionToEnterSaloon = true;   // what the doorman's dialog grants
+        Exit(150, 120, 2);
+        Assert.Equal(1, GBV.cEgo.PreviousRoom);
+        Assert.Equal((196, 120), (GBV.cEgo.X, GBV.cEgo.Y));
+        Assert.Equal("music2", Find<AudioSource>("Audio").clip.name);
+        // repeatedly_execute_always: the reflection follows Fester (x 175..215 puts it at y 97)
+        Assert.Equal(97, GBV.cMirrorfester.Y);
+        Assert.True(GBV.cBartend.Visible && GBV.cLance.Room == 2 && GBV.cPianoplayer.Room == 2);
+
+        Click(80, 40, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Look at Mirror", "Fester: I look better in the dark.");
+        AssertNoErrors();
     }
 
     [Fact]
-    public void Explore4()
+    public void Room3_TheStreetsRightEdgeLeadsThereAndTheBankDoorwayAnswers()
     {
-        GBV._GBV.permissionToEnterSaloon = true;
-        StepClick("to saloon", null, 150, 120, 600);
-        StepClick("stairs up", null, 232, 50, 600);
-        StepClick("open door 1", "Open", 105, 60, 900);
-        Step("dialog?", "wait 300", "screen");
-        ClickOption("Whoops. Wrong door. Nevermind.");
-        Step("chosen", "wait 300");
-        GBV.cEgo.ChangeRoom(6);
-        Step("in 6", "wait 600");
-        StepClick("open door 4", "Open", 205, 60, 900);
-        Step("dialog?", "wait 300", "screen");
-        ClickOption(GameObject.Find("DialogManager").GetComponentsInChildren<exSpriteFont>().Last().text);
-        Step("chosen", "wait 600");
-        GBV.cEgo.ChangeRoom(8);
-        Step("in 8", "wait 400");
-        GBV.cEgo.AddInventory(GBV._GBV.iCutters);
-        Step("add", "wait 5");
-        UseItem(GBV._GBV.iCutters);
-        StepClick("cut rope", null, 308, 35, 900);
-        log.WriteLine("rope " + GBV.cEgo.HasInventory(GBV._GBV.iRope));
-        GBV._GBV.isFesterWearingClothespin = true;
-        GBV.cEgo.ChangeRoom(7);
-        Step("in 7", "wait 1200");
-        UseItem(GBV._GBV.iCutters);
-        StepClick("cut herbs", null, 300, 38, 1200);
-        log.WriteLine("herbs " + GBV.cEgo.HasInventory(GBV._GBV.iHerbs));
-        GBV.cEgo.ChangeRoom(3);
-        Step("in 3", "wait 400", "screen");
-        StepClick("pick bottle", "PickUp", 187, 118, 300);
-        log.WriteLine(string.Join("\n", Host.Errors));
+        At(1, 300, 130);
+        Exit(398, 130, 3);
+        Assert.Equal((17, 127), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        Click(100, 60, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: It leads to the bank.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room4_OpeningThePharmacyDoorLeadsInWhereThePharmacistGreets()
+    {
+        At(1, 300, 130);
+        string greeting = GBV._GBV.room4_hasFesterVisitedPharmacy ? "Welcome back, stranger!" : "Welcome to my humble shop, stranger!";
+        Exit(310, 90, 4, "Open");
+        Assert.Equal((112, 134), (GBV.cEgo.X, GBV.cEgo.Y));
+        // room_RepExec: the pharmacist's greeting animation over, his view is unlocked again
+        Assert.NotEqual(38, GBV.cPharm.View);
+
+        Click(100, 140, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Pharmacist: " + greeting, "Fester: That's where I came from.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room5_TheSaloonStairsLeadUpAndTheDoorsAnswer()
+    {
+        At(2, 252, 100);
+        Exit(232, 50, 5);
+        Assert.Equal((88, 102), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        Click(105, 60, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: That's room number one.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room6_TheHotelStairsLeadUpAndDoorFourAnswers()
+    {
+        At(5, 156, 98);
+        Exit(156, 50, 6);
+        Assert.Equal((156, 98), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        Click(205, 60, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: This one's number four.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room7_TheLakeRunsItsFirstLoadAndTheLakeAnswers()
+    {
+        At(1, 160, 134);
+        GBV.cEgo.ChangeRoom(7);   // what the map (room 11) does
+        Assert.True(Until(() => RoomManager.ActiveRoom == 7));
+        bool first = !GBV._GBV._rm.getCurrentRoom().HasPlayerBeenInRoom;
+        Settle();
+        if (first) AssertSaid(Said(), "Fester: *choke*", "Fester: Holy crap!", "Fester: Get a load of that smell!");
+        Assert.Equal((40, 110), (GBV.cEgo.X, GBV.cEgo.Y));
+        Assert.True(GBV.cFish1.Room == 7 && GBV.cBubble4.Room == 7);
+
+        Click(260, 130, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: I think I just figured out the most horrible imaginable way to die.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room8_ThePathDownLeadsThereAndTheStoreSignAnswers()
+    {
+        At(1, 190, 135);
+        Exit(344, 40, 8);   // "Walk to" on the path down
+        Assert.Equal((125, 137), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        Click(120, 28, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: \"General Store.\"");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void Room9_HasNoScriptSoItShowsTheRoomAndNothingAnswers()
+    {
+        At(1, 160, 134);
+        GBV.cEgo.ChangeRoom(9);   // what the map (room 11), the skunk (12) and Bud's shack (20) do
+        Assert.True(Until(() => RoomManager.ActiveRoom == 9));
+        Settle();
+        Room room = GBV._GBV._rm.getCurrentRoom();
+        Assert.Equal("room9_outsideshack", room.name);
+        Assert.Null(room.GetComponent<RoomScriptBase>());
+        Assert.True(GBV.cEgo.GetComponent<MeshRenderer>().enabled);
+
+        Do("click 100 120", "wait 100");   // its walkable area: Fester walks there
+        Assert.Equal((100, 120), (GBV.cEgo.X, GBV.cEgo.Y));
+        // what the room's messages find without a script, logged as Unity logs them
+        Assert.Empty(Host.Errors.Skip(errorsAt));
+        Assert.Equal(new[] { "Reset", "Reset", "room_Load", "room_FirstLoad", "ActionType" },
+            LoggedErrors().Select(l => l.Replace("Error: SendMessage ", "").Replace(" has no receiver!", "")));
+    }
+
+    [Fact]
+    public void TheCatFollowsFromRoom8ThroughRoom1IntoRoom3WhereTheDogChasesItOffAndFreesTheBottle()
+    {
+        At(1, 190, 135);
+        Exit(344, 40, 8);
+        GBV.cCat.ChangeRoom(8, 43, 122);   // the cat comes out of the alley, as room 10's script sends it
+        Do("wait 5");
+        Character cat = GBV.cCat;
+        Assert.Equal(8, cat.Room);
+        Assert.True(cat.GetComponent<MeshRenderer>().enabled, "the cat is not shown in room 8");
+
+        GBV.cEgo.AddInventory(GBV._GBV.iFishCookie);   // the pharmacist's cookies: one for each room the cat waits in
+        GBV.cEgo.AddInventory(GBV._GBV.iFishCookie);
+        Do("wait 2");
+        UseItem(GBV._GBV.iFishCookie);
+        Click(cat.X, cat.Y - 8);
+        Settle();
+        Assert.True(GBV._GBV.isCatFollowing, "the cat does not follow:\n" + Said());
+
+        Exit(110, 140, 1);   // the path down: the cat goes along (room8_catLeaveBottom, room_Leave), then waits
+        Assert.Equal(1, GBV.cCat.Room);
+        Assert.False(GBV._GBV.isCatFollowing);
+        UseItem(GBV._GBV.iFishCookie);
+        Click(GBV.cCat.X, GBV.cCat.Y - 8);
+        Settle();
+        Assert.True(GBV._GBV.isCatFollowing, "the cat does not follow in room 1:\n" + Said());
+        Assert.False(GBV.cEgo.HasInventory(GBV._GBV.iFishCookie));
+        Click(300, 130);   // the used-up cookie's "Use ... with" line goes
+        Do("wait 20");
+        Click(300, 130);
+        Settle();
+        Exit(398, 130, 3);  // the right edge: the cat again, and the dog that sleeps in room 3 chases it away
+        Assert.Equal(-1, GBV.cCat.Room);
+        Assert.Equal(-1, GBV.cDoggie.Room);
+        Assert.False(GBV._GBV.isCatFollowing);
+
+        Click(187, 118, "PickUp");   // with the dog gone, the bottle can be taken
+        Settle();
+        AssertSaid(Said(), "Fester: You're coming with me.");
+        Assert.True(GBV.cEgo.HasInventory(GBV._GBV.iBottle));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void TheReporterInRoom8SetsTheLipstickFlagAndTheLipstickLiesThereOnTheNextVisit()
+    {
+        At(1, 190, 135);
+        GBV._GBV.photoPuzzleProgression = 1;   // what the end of the bank robbery (room 23) sets
+        Click(344, 40);
+        Assert.True(Until(() => RoomManager.ActiveRoom == 8));
+        Assert.True(Until(Calm, 8000), "the interview never ended");
+        AssertSaid(Said(), "Reporter: Liberator of Loamsmouth!", "Fester: Who? Me?", "Photographer: Sure thing, Ms. Scoopsworth.",
+            "Reporter: You can go now.");
+        Assert.Equal(2, GBV._GBV.photoPuzzleProgression);
+        Assert.True(GBV._GBV.room8_lipstickAppears);   // room8.cs sets GBV's room8_lipstickAppears
+
+        Exit(110, 140, 1);
+        Click(190, 135);
+        Settle();
+        Exit(344, 40, 8);
+        Assert.True(Find<Object_o>("oLipstick").Visible);
+        Assert.False(GBV._GBV.room8_lipstickAppears);
+        Assert.Equal(-1, GBV.cReporter.Room);
+        Click(117, 120, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: It looks like a stick of lipstick.");
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void WithTheIdCardRoom8sStoreIsOpenItsSignSaysSoAndItsDoorwayLeadsIntoTheStore()
+    {
+        GBV.cEgo.AddInventory(GBV._GBV.iIDCard);
+        At(1, 190, 135);
+        Exit(344, 40, 8);
+        Assert.True(Find<Object_o>("oDoorOpen").Visible && !Find<Object_o>("oDoorClosed").Visible);
+        Assert.Equal(1670, Find<Object_o>("oSign").Graphic);
+
+        Click(72, 70, "LookAt");
+        Do("wait 60");
+        AssertSaid(Said(), "Fester: Apparently the General Store is open.");
+        Exit(164, 80, 15);   // walk to the doorway: region 6
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void TheSaloonsKnifeOpensTheHotelWindowWhichLeadsOntoTheStreetsRoof()
+    {
+        At(2, 196, 120);
+        Click(175, 103, "PickUp");
+        Settle();
+        Assert.True(GBV.cEgo.HasInventory(GBV._GBV.iKnife));
+        Assert.False(Find<Object_o>("oKnife").Visible);
+
+        Exit(232, 50, 5);
+        UseItem(GBV._GBV.iKnife);
+        Click(270, 70);
+        Settle();
+        AssertSaid(Said(), "Fester: Hmmm, let's see if this works.", "Fester: Success!");
+        Assert.True(Find<Object_o>("oWindow").Visible);
+
+        Exit(270, 70, 1);   // walk to the open window
+        Assert.True(GBV._GBV.room1_isFesterOnRoof);
+        Assert.Equal(53, GBV.cEgo.Y);
+        AssertNoErrors();
     }
 }

@@ -278,6 +278,7 @@ public class MainMenuController : MonoBehaviour {
 		}
 		isGameRunning = false;
 		gameStarted = false;
+		theFinalState = currentState;
 
 		UpdateSaveList();
 
