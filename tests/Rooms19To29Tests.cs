@@ -22,11 +22,11 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
     }
 
     // A click at a room pixel, where the camera shows it now.
-    void ClickAt(int x, int y, string how = "click")
+    void ClickAt(int x, int y)
     {
         int sx = x - (int)(Camera.main.transform.position.x - 160);
         Assert.InRange(sx, 0, 319);
-        Do(how + " " + sx + " " + y);
+        Do("click " + sx + " " + y);
     }
 
     // Runs frames until Fester stands in the room with nothing queued, no fade and no walk.
@@ -41,7 +41,8 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
             game.Runner.Frames(1);
         }
         Assert.Fail("not idle in room " + room + " (room " + RoomManager.ActiveRoom + ", queue "
-            + string.Join(",", ScriptManager._sm.scriptQueue.Take(5)) + ")\n" + game.Out.ToString().Substring(Math.Max(0, game.Out.ToString().Length - 1500)));
+            + string.Join(",", ScriptManager._sm.scriptQueue.Take(5)) + "); last said:\n"
+            + game.Out.ToString().Substring(Math.Max(0, game.Out.ToString().Length - 1500)));
     }
 
     // Fester put into a room by ChangeRoom, as a script puts him there (the room next door of the one under test).
@@ -130,7 +131,7 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
         ClickAt(100, 80);   // oBankDoorClosed
         for (int i = 0; i < 1000 && RoomManager.ActiveRoom != 23; i++) game.Runner.Frames(1);
         Assert.Equal(23, RoomManager.ActiveRoom);
-        WaitIdle(3, 6000);
+        for (int i = 0; i < 6000 && !(RoomManager.ActiveRoom == 3 && GBV.cEgo.X == 101); i++) game.Runner.Frames(1);
         string said = SaidSince(at);
         string[] lines =
         {
@@ -179,6 +180,102 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
         WaitIdle(20);
         Assert.Contains("Fester: Not designed for butt landing.", SaidSince(at));
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Room19sExitsLeadWhereItsScriptSaysAndItsNeighboursLeadBackToTheirDoors()
+    {
+        EnterRoom19FromRoom8();
+        var rooms = new List<int> { 19 };
+
+        // The path out of town (region 2) is closed until the lake is on the map.
+        GBV._GBV.isLocationLakeActive = false;
+        int at = game.Out.ToString().Length;
+        ClickAt(228, 100);   // hPathPlains
+        WaitIdle(19);
+        Assert.Contains("Fester: I have no reason to leave / the town just yet.", SaidSince(at));
+        Assert.Equal((238, 122), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        // The shop door (region 4) to room 24, whose door (region 1) leads back out in front of it.
+        ClickAt(365, 90);
+        WaitIdle(24);
+        rooms.Add(24);
+        ClickAt(30, 15);   // hDoor
+        WaitIdle(19);
+        rooms.Add(19);
+        Assert.Equal((24, 356, 116), (GBV.cEgo.PreviousRoom, GBV.cEgo.X, GBV.cEgo.Y));
+
+        // The shed door (region 3) to room 21, whose doorway (region 1) leads back out in front of it.
+        ClickAt(200, 130);
+        WaitIdle(19);
+        ClickAt(90, 90);
+        WaitIdle(21);
+        rooms.Add(21);
+        ClickAt(265, 85);   // hDoor
+        WaitIdle(19);
+        rooms.Add(19);
+        Assert.Equal((21, 73, 135), (GBV.cEgo.PreviousRoom, GBV.cEgo.X, GBV.cEgo.Y));
+
+        // The right edge to room 8, the path down on the left (region 1) to room 3.
+        ClickAt(230, 130);
+        WaitIdle(19);
+        ClickAt(380, 130);
+        WaitIdle(19);
+        Do("click 315 128");
+        WaitIdle(8);
+        rooms.Add(8);
+        Do("click 2 125");
+        WaitIdle(19);
+        rooms.Add(19);
+        ClickAt(300, 130);
+        WaitIdle(19);
+        ClickAt(160, 130);
+        WaitIdle(19);
+        ClickAt(20, 130);   // hPathDownLeft
+        for (int i = 0; i < 1000 && RoomManager.ActiveRoom == 19; i++) game.Runner.Frames(1);
+        rooms.Add(RoomManager.ActiveRoom);
+        Assert.Equal(new[] { 19, 24, 19, 21, 19, 8, 19, 3 }, rooms);
+        Assert.Equal(19, GBV.cEgo.PreviousRoom);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ThePaperboyCallsTheNewsInRoom19AndStaysThereWhileFesterLooksIntoTheShed()
+    {
+        GBV._GBV.photoPuzzleProgression = 4;
+        try
+        {
+            int at = game.Out.ToString().Length;
+            EnterRoom19FromRoom8();
+            Character paperboy = GBV.cPaperboy;
+            Assert.Equal(19, paperboy.Room);
+            Assert.True(GameObject.Find("oPile").GetComponent<Object_o>().Visible, "no newspapers on the street");
+            for (int i = 0; i < 400 && !SaidSince(at).Contains("Paperboy: Extra, extra! Read all about it!"); i++)
+                game.Runner.Frames(1);
+            Assert.Contains("Paperboy: Extra, extra! Read all about it!", SaidSince(at));
+
+            at = game.Out.ToString().Length;
+            Do("button PickUp");
+            ClickAt(200, 141);   // oPile
+            WaitIdle(19);
+            string said = SaidSince(at);
+            Assert.Contains("Paperboy: Hey, mister!", said);
+            Assert.Contains("Paperboy: You have to pay first.", said);
+            Assert.Contains("Fester: Oh. I didn't, umm, realize that.", said);
+
+            // The shed: the paperboy is kept (in room 19), so his newspapers lie in the shed.
+            ClickAt(140, 130);
+            WaitIdle(19);
+            ClickAt(90, 90);
+            WaitIdle(21);
+            Assert.True(paperboy != null && paperboy.Room == 19, "the paperboy is gone");
+            Assert.True(GameObject.Find("oNewspapers").GetComponent<Object_o>().Visible, "no newspapers in the shed");
+            Assert.Empty(Host.Errors);
+        }
+        finally
+        {
+            GBV._GBV.photoPuzzleProgression = 0;
+        }
     }
 }
 

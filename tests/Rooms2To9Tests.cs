@@ -269,8 +269,6 @@ public class Rooms2To9Tests : IClassFixture<NewGame>
         Settle();
         Assert.True(GBV._GBV.isCatFollowing, "the cat does not follow in room 1:\n" + Said());
         Assert.False(GBV.cEgo.HasInventory(GBV._GBV.iFishCookie));
-        Click(300, 130);   // the used-up cookie's "Use ... with" line goes
-        Do("wait 20");
         Click(300, 130);
         Settle();
         Exit(398, 130, 3);  // the right edge: the cat again, and the dog that sleeps in room 3 chases it away
