@@ -55,7 +55,7 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
             && !GBV.cEgo.Moving;
     }
 
-    // Enters a room by the cEgo.ChangeRoom call that a room script makes, and waits until it has faded in.
+    // Enters a room by the cEgo.ChangeRoom call that a room script makes, and waits until it is the active room.
     void Enter(int room)
     {
         GBV.cEgo.ChangeRoom(room);
@@ -77,7 +77,7 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
 
     static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
-    // A click on the inventory slot that shows the item (4 slots a row from x 160, 40 wide, rows 25 high from y 150).
+    // A click on the middle of the inventory slot that shows the item (4 slots a row, 40 wide from x 160, 25 high from y 150).
     static string ClickItem(Item item)
     {
         int i = Find<Inventory>("Inventory").inventoryItems.IndexOf(item);

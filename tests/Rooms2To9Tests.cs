@@ -84,12 +84,12 @@ public class Rooms2To9Tests : IClassFixture<NewGame>
         Settle();
     }
 
-    // Uses an inventory item: the Use button, then the item's slot (four slots a row from x 160, rows at y 153 and 178).
+    // Uses an inventory item: the Use button, then the item's slot (4 a row, their middles at x 180..300, y 162 and 186).
     void UseItem(Item item)
     {
         int k = GameObject.Find("Inventory").GetComponent<Inventory>().inventoryItems.IndexOf(item);
         Assert.True(k >= 0 && k < 8, item.name + " is not in the first two rows of the inventory");
-        Do("button Use", "click " + (180 + 40 * (k % 4)) + " " + (162 + 25 * (k / 4)), "wait 2");
+        Do("button Use", "click " + (180 + 40 * (k % 4)) + " " + (162 + 24 * (k / 4)), "wait 2");
     }
 
     void AssertSaid(string said, params string[] lines)
@@ -226,7 +226,7 @@ public class Rooms2To9Tests : IClassFixture<NewGame>
     public void Room9_HasNoScriptSoItShowsTheRoomAndNothingAnswers()
     {
         At(1, 160, 134);
-        GBV.cEgo.ChangeRoom(9);   // what the map (room 11), the skunk (12) and Bud's shack (20) do
+        GBV.cEgo.ChangeRoom(9);   // what rooms 11 (the map), 12 and 20 (Bud's shack) do
         Assert.True(Until(() => RoomManager.ActiveRoom == 9));
         Settle();
         Room room = GBV._GBV._rm.getCurrentRoom();
