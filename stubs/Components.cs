@@ -26,7 +26,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
         public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
-        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var v) ? v : 0f;
         internal override Object CloneAsset() => new Material(this);
     }
 
@@ -50,7 +49,6 @@ namespace UnityEngine
             }
             bounds = new Bounds((min + max) * 0.5f, max - min);
         }
-        public void RecalculateNormals() { }
         internal override Object CloneAsset()
         {
             var m = new Mesh { name = name, uv = (Vector2[])uv.Clone(), triangles = (int[])triangles.Clone(), colors = (Color[])colors.Clone() };
@@ -71,10 +69,7 @@ namespace UnityEngine
         bool m_enabled = true;
         Material m_material;
         public bool enabled { get => m_enabled; set => m_enabled = value; }
-        public bool isVisible => m_enabled && go.activeInHierarchy;
         public Material material { get => m_material ??= new Material(); set => m_material = value; }
-        public Material sharedMaterial { get => m_material; set => m_material = value; }
-        public int sortingOrder { get; set; }
 
         // World bounds: the mesh's bounds (or the main texture's size) scaled by the object's scale.
         public Bounds bounds
@@ -104,7 +99,6 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples => (int)(length * frequency);
         public int frequency { get; set; } = 44100;
     }
 
@@ -114,10 +108,7 @@ namespace UnityEngine
         float startedAt;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
         /// <summary>Stand-in: the last clip given to PlayOneShot.</summary>
         public AudioClip lastOneShot { get; private set; }
@@ -133,7 +124,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -181,7 +171,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => layerName != null && layers.TryGetValue(layerName, out var l) ? l : -1;
-        public static string LayerToName(int layer) => layers.FirstOrDefault(kv => kv.Value == layer).Key ?? "";
     }
 
     public class Physics
@@ -233,7 +222,6 @@ namespace UnityEngine
         public float pixelWidth => pixelRect.width;
         public float pixelHeight => pixelRect.height;
         public float aspect { get => m_aspect ?? (pixelHeight > 0 ? pixelWidth / pixelHeight : 1f); set => m_aspect = value; }
-        public void ResetAspect() => m_aspect = null;
 
         public static Camera main
         {
@@ -245,8 +233,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera[] allCameras =>
-            Host.AllObjects(true).SelectMany(g => g.comps.OfType<Camera>()).Where(c => !c.destroyed && c.enabled).ToArray();
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {

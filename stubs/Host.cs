@@ -39,7 +39,6 @@ namespace UnityEngine
         /// <summary>Number of frames run since Reset.</summary>
         public static int Frame { get; private set; }
 
-        public static IReadOnlyList<GameObject> Roots => roots.Where(r => !r.destroyed).ToList();
 
         /// <summary>Every object of the scene, depth first (activeOnly: inactive objects and their subtrees left out).</summary>
         public static IEnumerable<GameObject> AllObjects(bool activeOnly = false)
@@ -260,7 +259,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static int frameCount => Host.Frame;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         internal static void Advance()
@@ -284,7 +282,6 @@ namespace UnityEngine
         public static string dataPath => Dir(Host.DataPath);
         public static string persistentDataPath => Dir(Host.PersistentDataPath);
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
         public static void Quit() => Host.QuitRequested = true;
     }
@@ -343,7 +340,5 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
-        public float progress => 1f;
     }
 }

@@ -39,18 +39,12 @@ namespace UnityEngine
 
         public static Vector3 mousePosition => mouse;
         public static string inputString => typed;
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => down.Count > 0;
         public static bool GetMouseButton(int button) => held.Contains(MouseButton(button));
-        public static bool GetMouseButtonDown(int button) => down.Contains(MouseButton(button));
         public static bool GetMouseButtonUp(int button) => up.Contains(MouseButton(button));
         public static bool GetButton(string buttonName) => held.Contains(Button(buttonName));
         public static bool GetButtonDown(string buttonName) => down.Contains(Button(buttonName));
         public static bool GetButtonUp(string buttonName) => up.Contains(Button(buttonName));
-        public static bool GetKey(KeyCode key) => held.Contains(KeyName(key));
         public static bool GetKeyDown(KeyCode key) => down.Contains(KeyName(key));
-        public static bool GetKeyUp(KeyCode key) => up.Contains(KeyName(key));
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
     }
 }

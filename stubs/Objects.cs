@@ -20,7 +20,6 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string value) => m_name = value ?? "";
-        public int GetInstanceID() => id;
 
         static bool IsNull(Object o) => o is null || o.destroyed;
         public static bool operator ==(Object a, Object b)
@@ -53,7 +52,6 @@ namespace UnityEngine
             }
             return found.ToArray();
         }
-        public static Object[] FindObjectsOfType(Type type) => FindSceneObjectsOfType(type);
 
         // Used by Instantiate for objects that are not GameObjects/Components (textures, materials, ...).
         internal virtual Object CloneAsset()
@@ -175,7 +173,6 @@ namespace UnityEngine
             foreach (var g in Host.AllObjects(true)) if (g.name == name) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Host.AllObjects(true).Where(g => g.m_tag == tag).ToArray();
 
@@ -248,7 +245,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) Lifecycle.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -302,7 +298,6 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public int childCount => children.Count;
         public int GetChildCount() => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string name) => FindChild(name);
@@ -317,11 +312,6 @@ namespace UnityEngine
                 if (cur is null) return null;
             }
             return cur;
-        }
-        public bool IsChildOf(Transform p)
-        {
-            for (var a = this; a != null; a = a.parentTf) if (ReferenceEquals(a, p)) return true;
-            return false;
         }
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
