@@ -90,16 +90,11 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-    }
+    public sealed class AudioListener : Behaviour { }
 
     public sealed class AudioClip : Object
     {
         public float length { get; set; }
-        public int frequency { get; set; } = 44100;
     }
 
     public sealed class AudioSource : Behaviour
