@@ -123,9 +123,6 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
             for (int f = 0; f < 300 && RoomManager.ActiveRoom == 1; f++) game.Runner.Frames(1);
         }
         WaitIdle(3);
-        // The bank is open on the first visit (room 3's data shows the "closed" sign from the start).
-        GameObject.Find("oClosedSign").GetComponent<Object_o>().Visible = false;
-        game.Runner.Frames(2);
         int at = game.Out.ToString().Length;
         Do("button Open");
         ClickAt(100, 80);   // oBankDoorClosed
@@ -148,6 +145,9 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
         Assert.Equal(23, GBV.cEgo.PreviousRoom);
         Assert.Equal((101, 100), (GBV.cEgo.X, GBV.cEgo.Y));
         Assert.Equal(1, GBV._GBV.room23_hasFesterVisitedBank);
+        // Put back before the bank's door, Fester stays outside.
+        game.Runner.Frames(200);
+        Assert.Equal(3, RoomManager.ActiveRoom);
         Assert.Empty(Host.Errors);
     }
 
