@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,24 +6,15 @@ using Xunit;
 // options under the room (first line at y 149, 10 pixels a line); a click on one runs its Option<N>, whose endOption
 // shows the options again and whose StopDialog gives control back. The tests share one new game and put back at their
 // start what the others change (room 1, the doorman's flags, the dialogs' options).
-public class DialogTests : IClassFixture<NewGame>
+public class DialogTests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-
-    public DialogTests(NewGame game)
-    {
-        this.game = game;
-    }
+    public DialogTests(NewGame game) : base(game) { }
 
     static Gui Gui => GBV._GBV._gui;
     static ScriptManager Queue => ScriptManager._sm;
 
-    // Runs frames until the condition holds (at most max frames); whether it held.
-    bool Until(Func<bool> condition, int max = 4000)
-    {
-        for (int i = 0; i < max && !condition(); i++) game.Runner.Frames(1);
-        return condition();
-    }
+    // Until waits up to 4000 frames here.
+    protected override int Patience => 4000;
 
     // The option lines the screen shows, top to bottom, as the player prints them.
     string[] Options() => game.Runner.Screen().Split('\n').Select(l => l.TrimEnd('\r'))

@@ -8,13 +8,10 @@ using Xunit;
 // Issue 6: the inventory (taking, holding, using, giving, scrolling) and the close-ups of room 22, driven as a player
 // does from room 1 of a new game. Items that other rooms hand out come the way those rooms' scripts give them
 // (cEgo.AddInventory). The tests of this class share one game and leave it in room 1 with nothing selected.
-public class InventoryTests : IClassFixture<NewGame>
+public class InventoryTests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-
-    public InventoryTests(NewGame game)
+    public InventoryTests(NewGame game) : base(game)
     {
-        this.game = game;
         InRoomOne();
     }
 
@@ -121,12 +118,12 @@ public class InventoryTests : IClassFixture<NewGame>
         Assert.Contains("object oSaloonDoor", screen);   // the room stays under it
 
         // In the close-up a click looks: room 22's LookO(8) sums up the list.
-        string said = Said(() => ClickAt(160, 30), "Fester:");
+        string said = Said(() => ClickScreen(160, 30), "Fester:");
         Assert.Contains("Look at Shopping list", said);
         Assert.Matches("Fester: (Bummer|Martha is ready to go)", said);
 
         // A click on none of its objects (above the GUI) closes it: the game goes on in room 1, Fester where he was.
-        ClickAt(20, 20);
+        ClickScreen(20, 20);
         Frames(60, () => !GBV._GBV._rm.inventoryCloseUpOpen);
         Idle();
         screen = game.Runner.Screen();
@@ -247,7 +244,7 @@ public class InventoryTests : IClassFixture<NewGame>
 
         // Pick up the photo (room 22's PickUpO(6)): it goes to the grid and the card's picture loses it.
         Do("button PickUp");
-        ClickAt(117, 86);
+        ClickScreen(117, 86);
         Frames(60, () => !photo.Visible);
         Idle();
         Assert.False(photo.Visible);
@@ -255,7 +252,7 @@ public class InventoryTests : IClassFixture<NewGame>
         Assert.Equal(1600, GBV._GBV.iIDCard.Graphic);
 
         // Use it on the card (room 22's UseInvO(4)): back on it.
-        string said = Said(() => { Do("button Use"); ClickItem("Fester's photo"); ClickAt(200, 100); }, "Fester:");
+        string said = Said(() => { Do("button Use"); ClickItem("Fester's photo"); ClickScreen(200, 100); }, "Fester:");
         Idle();
         Assert.Contains("Use Fester's photo with ID card", said);
         Assert.Contains("Fester: I put my photo on back on my ID card.", said);
@@ -300,11 +297,6 @@ public class InventoryTests : IClassFixture<NewGame>
 
     // ---------------------------------------------------------------- helpers
 
-    void Do(params string[] commands)
-    {
-        foreach (string command in commands) game.Runner.Run(command);
-    }
-
     void Frames(int max, Func<bool> until)
     {
         for (int i = 0; i < max && !until(); i++) game.Runner.Frames(1);
@@ -324,11 +316,11 @@ public class InventoryTests : IClassFixture<NewGame>
         return game.Out.ToString().Substring(at).Replace(" / ", " ");
     }
 
-    // A click, then the frames in which the action line keeps what was clicked (Cursor: 0.15 s) pass.
-    void ClickAt(int x, int y) => Do("move " + x + " " + y, "click " + x + " " + y, "wait 6");
+    // A click at a screen pixel, then the frames in which the action line keeps what was clicked (Cursor: 0.15 s) pass.
+    void ClickScreen(int x, int y) => Do("move " + x + " " + y, "click " + x + " " + y, "wait 6");
 
     // Room pixels to screen pixels: the camera follows Fester along a wide room.
-    void ClickRoom(int x, int y) => ClickAt(x - ((int)Camera.main.transform.position.x - 160), y);
+    void ClickRoom(int x, int y) => ClickScreen(x - ((int)Camera.main.transform.position.x - 160), y);
     void ClickRoom((int x, int y) at) => ClickRoom(at.x, at.y);
 
     // A pixel of the current room's hotspot (the middle of its pixels).
@@ -362,13 +354,13 @@ public class InventoryTests : IClassFixture<NewGame>
     {
         GridLine slot = Grid().FirstOrDefault(s => s.Item == description);
         Assert.True(slot != null, description + " is not in sight in the grid");
-        ClickAt(slot.X, slot.Y);
+        ClickScreen(slot.X, slot.Y);
     }
 
     void ClickArrow(string which)
     {
         GridLine arrow = Grid().First(s => s.Arrow == which);
-        ClickAt(arrow.X, arrow.Y);
+        ClickScreen(arrow.X, arrow.Y);
     }
 
     // A close-up's object once it has faded in.

@@ -11,9 +11,8 @@ using Xunit.Abstractions;
 // Room 1's placeholder masks (newgame_data.py): hotspots are 32x40 blocks at y 20..60, left to right from x 4 every
 // 36 pixels (path left, rooms sign, open window, saloon sign, saloon doorway, horses, trash can, ...); the street is
 // walkable from y 115 down; region 5 (the saloon door) is 140..165 x 116..126, region 4 200..260 x 130..158.
-public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
+public class RoomPlayTests : InGame, IClassFixture<NewGame>, IDisposable
 {
-    readonly NewGame game;
     readonly ITestOutputHelper log;
     readonly int start;
 
@@ -25,9 +24,8 @@ public class RoomPlayTests : IClassFixture<NewGame>, IDisposable
         ("Close", "Close", 21, 191), ("Talk to", "TalkTo", 73, 191), ("Kick", "Kick", 125, 191),
     };
 
-    public RoomPlayTests(NewGame game, ITestOutputHelper log)
+    public RoomPlayTests(NewGame game, ITestOutputHelper log) : base(game)
     {
-        this.game = game;
         this.log = log;
         start = game.Out.ToString().Length;
         Settle();

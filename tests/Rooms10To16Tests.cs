@@ -10,49 +10,13 @@ using Xunit.Sdk;
 // before it left Fester (the steps run in order). A room is entered through its exit (the map's places, doors, edges)
 // or, where the room that leads there is another's, by the cEgo.ChangeRoom call that room's script makes.
 [TestCaseOrderer("Rooms10To16Order", "Tests")]
-public class Rooms10To16Tests : IClassFixture<NewGame>
+public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-    int outAt, errorsAt;
+    int errorsAt;
 
-    public Rooms10To16Tests(NewGame game)
+    public Rooms10To16Tests(NewGame game) : base(game)
     {
-        this.game = game;
-        outAt = game.Out.ToString().Length;
         errorsAt = Host.Errors.Count;
-    }
-
-    // What was said or shown since the test began (or since the last call), line breaks of bubbles joined.
-    string Said()
-    {
-        string all = game.Out.ToString();
-        string said = all.Substring(outAt).Replace(" / ", " ");
-        outAt = all.Length;
-        return said;
-    }
-
-    void Do(params string[] commands)
-    {
-        foreach (string command in commands) game.Runner.Run(command);
-    }
-
-    // Runs frames until the condition holds (at most max frames); false if it never did.
-    bool Until(Func<bool> condition, int max = 3000)
-    {
-        for (int i = 0; i < max; i++)
-        {
-            if (condition()) return true;
-            game.Runner.Frames(1);
-        }
-        return condition();
-    }
-
-    // Nothing queued, no cutscene, no fade, Fester standing: the player has the game.
-    static bool Calm()
-    {
-        FadeToBlack fade = GameObject.Find("FadeToBlack").GetComponent<FadeToBlack>();
-        return ScriptManager._sm.scriptQueue.Count == 0 && !ScriptManager._sm._insideCutscene && !fade.fadeIn && !fade.wait && !fade.fadeOut
-            && !GBV.cEgo.Moving;
     }
 
     // Enters a room by the cEgo.ChangeRoom call that a room script makes, and waits until it is the active room.
@@ -62,20 +26,7 @@ public class Rooms10To16Tests : IClassFixture<NewGame>
         Assert.True(Until(() => RoomManager.ActiveRoom == room && GBV._GBV._rm.getCurrentRoom().Number == room), "room " + room + " never came");
     }
 
-    void AssertSaid(string said, params string[] lines)
-    {
-        int at = 0;
-        foreach (string line in lines)
-        {
-            int found = said.IndexOf(line, at, StringComparison.Ordinal);
-            Assert.True(found >= 0, "not said (in order): " + line + "\n--- said:\n" + said + "\n--- screen:\n" + game.Runner.Screen());
-            at = found + line.Length;
-        }
-    }
-
     void AssertNoErrors() => Assert.Empty(Host.Errors.Skip(errorsAt));
-
-    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     // A click on the middle of the inventory slot that shows the item (4 slots a row, 40 wide from x 160, 25 high from y 150).
     static string ClickItem(Item item)

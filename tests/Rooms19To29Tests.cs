@@ -1,49 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Rooms 19, 20, 21, 23, 24 and 26 as a player enters them: each test takes Fester to a room next door and through the
 // exit that leads into the room, then gets a reply of the room's script. The tests share one game (the NewGame
 // fixture) and go room to room from wherever the last test left Fester.
-public class Rooms19To29Tests : IClassFixture<NewGame>
+public class Rooms19To29Tests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-
-    public Rooms19To29Tests(NewGame game)
-    {
-        this.game = game;
-    }
-
-    void Do(params string[] commands)
-    {
-        foreach (string command in commands) game.Runner.Run(command);
-    }
-
-    // A click at a room pixel, where the camera shows it now.
-    void ClickAt(int x, int y)
-    {
-        int sx = x - (int)(Camera.main.transform.position.x - 160);
-        Assert.InRange(sx, 0, 319);
-        Do("click " + sx + " " + y);
-    }
-
-    // Runs frames until Fester stands in the room with nothing queued, no fade and no walk.
-    void WaitIdle(int room, int limit = 4000)
-    {
-        FadeToBlack fade = MainScript.instance._fToB;
-        for (int i = 0; i < limit; i++)
-        {
-            if (RoomManager.ActiveRoom == room && ScriptManager._sm.scriptQueue.Count == 0 && !fade.fadeIn && !fade.wait
-                && !fade.fadeOut && !GBV.cEgo.Moving)
-                return;
-            game.Runner.Frames(1);
-        }
-        Assert.Fail("not idle in room " + room + " (room " + RoomManager.ActiveRoom + ", queue "
-            + string.Join(",", ScriptManager._sm.scriptQueue.Take(5)) + "); last said:\n"
-            + game.Out.ToString().Substring(Math.Max(0, game.Out.ToString().Length - 1500)));
-    }
+    public Rooms19To29Tests(NewGame game) : base(game) { }
 
     // Fester put into a room by ChangeRoom, as a script puts him there (the room next door of the one under test).
     void PutInto(int room, int x, int y)
@@ -282,19 +247,9 @@ public class Rooms19To29Tests : IClassFixture<NewGame>
 // The ending, in a game of its own (it tears the game down): Fester, with everything Bob asked for, uses the bullet on
 // Bob in the saloon; GlobalScript.EpisodeEnding leads through rooms 28, 1, 28, 25, 28, 29 and 13 to ExitToMenu, which
 // returns to the main menu with the game torn down; the menu's "new game" then starts a fresh game.
-public class Rooms19To29EndingTests : IClassFixture<NewGame>
+public class Rooms19To29EndingTests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-
-    public Rooms19To29EndingTests(NewGame game)
-    {
-        this.game = game;
-    }
-
-    void Do(params string[] commands)
-    {
-        foreach (string command in commands) game.Runner.Run(command);
-    }
+    public Rooms19To29EndingTests(NewGame game) : base(game) { }
 
     [Fact]
     public void TheEndingLeadsThroughTheTextScreensTheCampfireAndTheCreditsToHiccupsRoomAndBackToTheMainMenu()

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,45 +6,14 @@ using Xunit;
 // to its room (by the cEgo.ChangeRoom call a room script makes), enters its room there as a player does (an edge, a
 // door, a hotspot to walk to) and gets a reply of its script. Rooms 7 and 9 are only reached from rooms of others
 // (the map, Bud's shack): they are entered by the cEgo.ChangeRoom call those rooms make.
-public class Rooms2To9Tests : IClassFixture<NewGame>
+public class Rooms2To9Tests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-    int outAt, errorsAt, logAt;
+    int errorsAt, logAt;
 
-    public Rooms2To9Tests(NewGame game)
+    public Rooms2To9Tests(NewGame game) : base(game)
     {
-        this.game = game;
-        outAt = game.Out.ToString().Length;
         errorsAt = Host.Errors.Count;
         logAt = Host.Log.Count;
-    }
-
-    // What was said or shown since the test began (or since the last call), the lines of a bubble joined.
-    string Said()
-    {
-        string all = game.Out.ToString();
-        string said = all.Substring(outAt).Replace(" / ", " ");
-        outAt = all.Length;
-        return said;
-    }
-
-    void Do(params string[] commands)
-    {
-        foreach (string command in commands) game.Runner.Run(command);
-    }
-
-    bool Until(Func<bool> condition, int max = 3000)
-    {
-        for (int i = 0; i < max && !condition(); i++) game.Runner.Frames(1);
-        return condition();
-    }
-
-    // Nothing queued, no cutscene, no fade, Fester standing: the player has the game.
-    static bool Calm()
-    {
-        FadeToBlack fade = GameObject.Find("FadeToBlack").GetComponent<FadeToBlack>();
-        return ScriptManager._sm.scriptQueue.Count == 0 && !ScriptManager._sm._insideCutscene && !fade.fadeIn && !fade.wait && !fade.fadeOut
-            && !GBV.cEgo.Moving;
     }
 
     void Settle() => Assert.True(Until(Calm), "the game never settled:\n" + game.Runner.Screen());
@@ -92,17 +60,6 @@ public class Rooms2To9Tests : IClassFixture<NewGame>
         Do("button Use", "click " + (180 + 40 * (k % 4)) + " " + (162 + 24 * (k / 4)), "wait 2");
     }
 
-    void AssertSaid(string said, params string[] lines)
-    {
-        int at = 0;
-        foreach (string line in lines)
-        {
-            int found = said.IndexOf(line, at, StringComparison.Ordinal);
-            Assert.True(found >= 0, "not said (in order): " + line + "\n--- said:\n" + said + "\n--- screen:\n" + game.Runner.Screen());
-            at = found + line.Length;
-        }
-    }
-
     // No exception and no error in the log since the test began.
     void AssertNoErrors()
     {
@@ -114,8 +71,6 @@ public class Rooms2To9Tests : IClassFixture<NewGame>
     {
         lock (Host.Log) return Host.Log.Skip(logAt).Where(l => l.StartsWith("Error: ")).ToArray();
     }
-
-    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     [Fact]
     public void Room2_TheSaloonDoorwayLeadsInAndTheMirrorAnswers()

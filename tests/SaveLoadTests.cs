@@ -54,19 +54,9 @@ static class SaveList
 }
 
 // Pause, save, load, overwrite and delete inside one running game (the NewGame fixture's, shared by these tests).
-public class SaveLoadTests : IClassFixture<NewGame>
+public class SaveLoadTests : InGame, IClassFixture<NewGame>
 {
-    readonly NewGame game;
-
-    public SaveLoadTests(NewGame game)
-    {
-        this.game = game;
-    }
-
-    void Do(params string[] commands)
-    {
-        foreach (string c in commands) game.Runner.Run(c);
-    }
+    public SaveLoadTests(NewGame game) : base(game) { }
 
     static room1_os Room1 => GameObject.Find("room1_os").GetComponent<room1_os>();
     static bool Paused => MainScript.instance.isPaused;
