@@ -222,7 +222,9 @@ public class Runner
         foreach (var text in Texts()) now[text.Key] = text.Value;
         foreach (var text in now)
         {
-            if (!shown.TryGetValue(text.Key, out string before) || before != text.Value)
+            // A GUI label that repeats a text already shown (the action line, a bubble) is not printed twice.
+            bool repeat = text.Key.Contains('#') && now.Any(t => !t.Key.Contains('#') && t.Value == text.Value);
+            if (!repeat && (!shown.TryGetValue(text.Key, out string before) || before != text.Value))
                 output.WriteLine(Label(text.Key) + text.Value.Replace("\n", " / "));
         }
         shown.Clear();
