@@ -133,7 +133,8 @@ public class Runner
                 Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                 break;
             case "move":
-                Host.SetMouse(ScreenPoint(words[1], words[2]).x, ScreenPoint(words[1], words[2]).y);
+                Vector3 to = ScreenPoint(words[1], words[2]);
+                Host.SetMouse(to.x, to.y);
                 Frames(1);
                 break;
             case "click":

@@ -1,5 +1,5 @@
 // Stand-in for Unity's built-in components and assets (not Unity itself): Renderer, MeshRenderer, MeshFilter,
-// Mesh, Material, Shader, AudioListener, AudioSource, AudioClip, Collider, BoxCollider, Camera (orthographic,
+// Mesh, Material, AudioListener, AudioSource, AudioClip, Collider, BoxCollider, Camera (orthographic,
 // world units = game pixels), Physics.Raycast, RaycastHit, LayerMask. Nothing is rendered or played: state is kept.
 using System;
 using System.Collections.Generic;
@@ -7,22 +7,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public sealed class Shader : Object
-    {
-        public static Shader Find(string name) => new Shader { name = name };
-    }
-
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
-            name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
+            name = source.name; color = source.color; mainTexture = source.mainTexture;
             foreach (var kv in source.floats) floats[kv.Key] = kv.Value;
         }
-        public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
         public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
@@ -35,10 +28,8 @@ namespace UnityEngine
         public Vector3[] vertices { get => (Vector3[])m_vertices.Clone(); set { m_vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); RecalculateBounds(); } }
         public Vector2[] uv { get; set; } = new Vector2[0];
         public int[] triangles { get; set; } = new int[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public Bounds bounds { get; set; }
-        public void Clear() { m_vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; bounds = default; }
-        public void RecalculateBounds()
+        public Bounds bounds { get; private set; }
+        void RecalculateBounds()
         {
             if (m_vertices.Length == 0) { bounds = default; return; }
             Vector3 min = m_vertices[0], max = m_vertices[0];
@@ -51,7 +42,7 @@ namespace UnityEngine
         }
         internal override Object CloneAsset()
         {
-            var m = new Mesh { name = name, uv = (Vector2[])uv.Clone(), triangles = (int[])triangles.Clone(), colors = (Color[])colors.Clone() };
+            var m = new Mesh { name = name, uv = (Vector2[])uv.Clone(), triangles = (int[])triangles.Clone() };
             m.vertices = m_vertices;
             return m;
         }
@@ -113,7 +104,6 @@ namespace UnityEngine
         public void Stop() { playing = false; time = 0; }
         public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
-        public void PlayOneShot(AudioClip clip, float volumeScale) => lastOneShot = clip;
     }
 
     public class Collider : Component
@@ -149,9 +139,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public struct LayerMask
@@ -162,16 +149,11 @@ namespace UnityEngine
             ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5,
             ["adventureGuiDalretia"] = 8,
         };
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => layerName != null && layers.TryGetValue(layerName, out var l) ? l : -1;
     }
 
     public class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
             hitInfo = default;
@@ -189,34 +171,21 @@ namespace UnityEngine
                     float d = Math.Max(0f, b.min.z - p.z);
                     if (b.max.z < p.z || d > distance || d >= best) continue;
                     best = d;
-                    hitInfo = new RaycastHit { collider = col, point = new Vector3(p.x, p.y, p.z + d), distance = d };
+                    hitInfo = new RaycastHit { collider = col };
                 }
             }
             return hitInfo.collider != null;
         }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray, out hitInfo, distance, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
     }
 
     // Orthographic camera: it shows x in [cx - size*aspect, cx + size*aspect] and y in [cy - size, cy + size]
     // on its pixel rect (rect = normalised viewport times the screen size).
     public sealed class Camera : Behaviour
     {
-        float? m_aspect;
         public float orthographicSize { get; set; } = 100f;
-        public bool orthographic { get; set; } = true;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; } = Color.black;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public Rect pixelRect
-        {
-            get { var r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
-            set => rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height);
-        }
-        public float pixelWidth => pixelRect.width;
-        public float pixelHeight => pixelRect.height;
-        public float aspect { get => m_aspect ?? (pixelHeight > 0 ? pixelWidth / pixelHeight : 1f); set => m_aspect = value; }
+        Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
+        float aspect => pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1f;
 
         public static Camera main
         {

@@ -30,10 +30,6 @@ namespace UnityEngine
         public static readonly List<string> Errors = new List<string>();
         /// <summary>Every Debug.Log* line; errors start with "Error: ", warnings with "Warning: ".</summary>
         public static readonly List<string> Log = new List<string>();
-        /// <summary>Print Debug.Log/LogWarning lines to stdout too.</summary>
-        public static bool EchoLog;
-        /// <summary>Print Debug.LogError lines to stderr (default on).</summary>
-        public static bool EchoErrors = true;
         /// <summary>What OnGUI and Graphics.DrawTexture drew in the current frame.</summary>
         public static readonly List<DrawRecord> Draws = new List<DrawRecord>();
         /// <summary>Number of frames run since Reset.</summary>
@@ -88,12 +84,10 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        public static void Step(int frames) { for (int i = 0; i < frames; i++) Step(); }
-
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabledFlag && b.go.inScene && b.go.activeInHierarchy;
 
-        /// <summary>Runs the Destroy calls made so far (Step does this at the end of each frame).</summary>
-        public static void FlushDestroys()
+        // Runs the Destroy calls made so far (at the end of each frame).
+        static void FlushDestroys()
         {
             while (pendingDestroy.Count > 0)
             {
@@ -113,12 +107,8 @@ namespace UnityEngine
         public static void ReleaseKey(KeyCode key) => Input.Release(Input.KeyName(key));
         /// <summary>Text typed in the next frame (Input.inputString).</summary>
         public static void Type(string text) => Input.typed += text;
-        /// <summary>Sets an axis (e.g. "Wheel"); oneFrame: back to 0 after the next frame.</summary>
-        public static void SetAxis(string name, float value, bool oneFrame = false)
-        {
-            Input.axes[name] = value;
-            if (oneFrame) Input.oneFrameAxes.Add(name); else Input.oneFrameAxes.Remove(name);
-        }
+        /// <summary>Sets an axis (e.g. "Wheel").</summary>
+        public static void SetAxis(string name, float value) => Input.axes[name] = value;
 
         // ---- coroutines (methods returning IEnumerator that SendMessage or Start call) ----
         sealed class Routine { public MonoBehaviour owner; public IEnumerator it; public float until; }
@@ -258,8 +248,7 @@ namespace UnityEngine
         static float scale = 1f;
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static int frameCount => Host.Frame;
+        internal static float unscaledTime { get; private set; }
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         internal static void Advance()
         {
@@ -304,7 +293,6 @@ namespace UnityEngine
         public static int seed { set => rng = new System.Random(value); }
         public static float value => (float)rng.NextDouble();
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public sealed class Debug
@@ -312,23 +300,18 @@ namespace UnityEngine
         public static void Log(object message) => Write("", message, false);
         public static void LogWarning(object message) => Write("Warning: ", message, false);
         public static void LogError(object message) => Write("Error: ", message, true);
+        // Every line is kept in Host.Log; errors also go to standard error.
         static void Write(string prefix, object message, bool error)
         {
             string line = prefix + (message?.ToString() ?? "Null");
             lock (Host.Log) Host.Log.Add(line);
-            if (error) { if (Host.EchoErrors) Console.Error.WriteLine(line); }
-            else if (Host.EchoLog) Console.WriteLine(line);
+            if (error) Console.Error.WriteLine(line);
         }
     }
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
-    public class UnityException : Exception
-    {
-        public UnityException() { }
-        public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception inner) : base(message, inner) { }
-    }
+    public class UnityException : Exception { }
 
     public class YieldInstruction { }
 

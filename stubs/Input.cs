@@ -19,7 +19,6 @@ namespace UnityEngine
         internal static Vector3 mouse;
         static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static readonly HashSet<string> oneFrameAxes = new HashSet<string>();
         internal static string typed = "";
 
         // Mouse button i, KeyCode.Mouse<i> and the named button "Mouse<i>" are one control.
@@ -32,8 +31,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear(); up.Clear(); typed = "";
-            foreach (var a in oneFrameAxes) axes[a] = 0f;
-            oneFrameAxes.Clear();
         }
         internal static void Reset() { EndFrame(); held.Clear(); axes.Clear(); mouse = Vector3.zero; }
 

@@ -91,7 +91,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => activeSelfFlag && (tf.parentTf is null || tf.parentTf.go.activeInHierarchy);
         public bool active { get => activeSelfFlag; set => SetActive(value); }
-        public bool CompareTag(string t) => m_tag == t;
 
         public void SetActive(bool value)
         {
@@ -105,7 +104,6 @@ namespace UnityEngine
         public Renderer renderer => GetComponent<Renderer>();
         public AudioSource audio => GetComponent<AudioSource>();
         public Camera camera => GetComponent<Camera>();
-        public Collider collider => GetComponent<Collider>();
 
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
         public Component GetComponent(Type type)
@@ -113,14 +111,11 @@ namespace UnityEngine
             foreach (var c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public T[] GetComponents<T>() where T : Component => comps.OfType<T>().Where(c => !c.destroyed).ToArray();
-        public Component[] GetComponents(Type type) => comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>() where T : Component => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+        public T[] GetComponentsInChildren<T>() where T : Component
         {
             var list = new List<T>();
-            foreach (var g in Subtree(!includeInactive))
+            foreach (var g in Subtree(true))
                 foreach (var c in g.comps) if (c is T t && !c.destroyed) list.Add(t);
             return list.ToArray();
         }
@@ -177,9 +172,7 @@ namespace UnityEngine
             Host.AllObjects(true).Where(g => g.m_tag == tag).ToArray();
 
         public void SendMessage(string methodName) => Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, false);
-        public void SendMessage(string methodName, object value) => Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, false);
         public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options, false);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => Messages.Send(this, methodName, value, true, options, false);
         public void BroadcastMessage(string methodName) => Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, true);
         public void BroadcastMessage(string methodName, object parameter) => Messages.Send(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, true);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options, true);
@@ -199,23 +192,15 @@ namespace UnityEngine
         internal override string GetName() => go != null ? go.name : base.GetName();
         internal override void SetName(string value) { if (go != null) go.name = value; else base.SetName(value); }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public Renderer renderer => go.renderer;
         public AudioSource audio => go.audio;
         public Camera camera => go.camera;
-        public Collider collider => go.collider;
 
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
         public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
         public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
@@ -258,7 +243,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 m_localPosition;
         Vector3 m_localScale = Vector3.one;
-        Quaternion m_localRotation = Quaternion.identity;
+        Quaternion m_rotation = Quaternion.identity;
 
         public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
         // World position = parent's world position + local position (the stand-in ignores rotation and scale here).
@@ -269,16 +254,15 @@ namespace UnityEngine
         }
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
         public Vector3 lossyScale => parentTf is null ? m_localScale : Vector3.Scale(parentTf.lossyScale, m_localScale);
-        public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
-        public Quaternion rotation { get => m_localRotation; set => m_localRotation = value; }
-        public Transform root => parentTf is null ? this : parentTf.root;
+        // The stand-in does not turn objects: a rotation is only kept.
+        public Quaternion rotation { get => m_rotation; set => m_rotation = value; }
 
         public Transform parent
         {
             get => parentTf;
             set => SetParent(value);
         }
-        public void SetParent(Transform p)
+        void SetParent(Transform p)
         {
             if (ReferenceEquals(p, parentTf)) return;
             for (var a = p; a != null; a = a.parentTf) if (ReferenceEquals(a, this)) return; // no cycles
@@ -300,7 +284,6 @@ namespace UnityEngine
 
         public int GetChildCount() => children.Count;
         public Transform GetChild(int index) => children[index];
-        public Transform Find(string name) => FindChild(name);
         public Transform FindChild(string name)
         {
             if (name == null) return null;
@@ -397,7 +380,7 @@ namespace UnityEngine
             }
             var clone = CloneTree(srcRoot, out var map);
             clone.name = srcRoot.name + "(Clone)";
-            if (place.HasValue) { clone.tf.localPosition = place.Value.pos; clone.tf.localRotation = place.Value.rot; }
+            if (place.HasValue) { clone.tf.localPosition = place.Value.pos; clone.tf.rotation = place.Value.rot; }
             Lifecycle.EnterScene(clone);
             return original is GameObject ? clone : (Object)map[original];
         }
@@ -421,7 +404,7 @@ namespace UnityEngine
             g.tf.SetParentRaw(parent);
             g.tf.localPosition = src.tf.localPosition;
             g.tf.localScale = src.tf.localScale;
-            g.tf.localRotation = src.tf.localRotation;
+            g.tf.rotation = src.tf.rotation;
             foreach (var c in src.comps)
             {
                 if (c is Transform || c.destroyed) continue;
@@ -479,11 +462,10 @@ namespace UnityEngine
                     return a2;
             }
             var t = v.GetType();
-            // .NET collections get their own copy (elements of lists and dictionaries remapped), so that clones
-            // never share mutable state with the original or with each other.
+            // Lists and dictionaries get their own copy (elements remapped), so that clones never share them with
+            // the original or with each other.
             if (t.Namespace == "System.Collections.Generic" || t.Namespace == "System.Collections")
             {
-                object copy = null;
                 if (v is IList list && t.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var l2 = (IList)Activator.CreateInstance(t);
@@ -498,19 +480,6 @@ namespace UnityEngine
                     map[v] = d2;
                     foreach (DictionaryEntry e in dict) d2[Remap(e.Key, map)] = Remap(e.Value, map);
                     return d2;
-                }
-                var items = ((IEnumerable)v).Cast<object>().ToArray();
-                if (t.Name.StartsWith("Stack")) Array.Reverse(items);
-                var ctor = t.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == 1 && c.GetParameters()[0].ParameterType.Name.StartsWith("IEnumerable"));
-                if (ctor != null)
-                {
-                    var pt = ctor.GetParameters()[0].ParameterType;
-                    var et = pt.IsGenericType ? pt.GetGenericArguments()[0] : typeof(object);
-                    var typed = Array.CreateInstance(et, items.Length);
-                    Array.Copy(items, typed, items.Length);
-                    copy = ctor.Invoke(new object[] { typed });
-                    map[v] = copy;
-                    return copy;
                 }
                 return v;
             }

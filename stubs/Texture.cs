@@ -22,13 +22,12 @@ namespace UnityEngine
     {
         readonly int w, h;
         Color32[] pixels;
-        public TextureFormat format { get; }
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height, format, mipmap, false) { }
+        // Pixels are kept as RGBA bytes whatever the format asked for.
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear)
         {
-            w = Math.Max(1, width); h = Math.Max(1, height); this.format = format;
+            w = Math.Max(1, width); h = Math.Max(1, height);
             pixels = new Color32[w * h];
         }
         public override int width => w;
