@@ -98,6 +98,29 @@ public class DialogTests : InGame, IClassFixture<NewGame>
     }
 
     [Fact]
+    public void TheFirstTalkToTheDoormanIsHisGreetingAndWithTheIdCardHisDialogEndsInTheSaloon()
+    {
+        Reset();
+        int mark = game.Out.ToString().Length;
+        Do("button TalkTo", "click 93 115");
+        Assert.True(Until(() => Options().Length > 0), "no options shown: " + SaidSince(mark));
+        // cDman_Talk walks Fester to 157,126 and starts dDoorman3: that spot is off the saloon door's region 5
+        Assert.Contains("Fester: Howdy!", SaidSince(mark));
+        Assert.DoesNotContain("Not so fast, buddy!", SaidSince(mark));
+        Do("click 50 169");
+        Assert.True(Until(Idle), "the dialog did not end");
+
+        // dDoorman2 ends with Fester's walk onto the door's region: into the saloon, the GUI back on
+        GBV.cEgo.AddInventory(GBV._GBV.iIDCard);
+        mark = game.Out.ToString().Length;
+        Do("button TalkTo", "click 93 115");
+        Assert.True(Until(() => RoomManager.ActiveRoom == 2) && Settled(), "not in the saloon: " + SaidSince(mark));
+        Assert.Contains("Doorman: Now get in there before I decide to check the card again.", SaidSince(mark));
+        Assert.True(Gui.guiEnabled && Gui.showingAdventureGUI);
+        GBV.cEgo.LoseInventory(GBV._GBV.iIDCard);
+    }
+
+    [Fact]
     public void TalkingToTheBartenderRunsHisDialogAndItsOptionsStayAsTheyWereAfterLeavingTheSaloon()
     {
         Reset();

@@ -10,7 +10,7 @@ using Xunit.Abstractions;
 // each starts with Fester standing at 160,134 (the camera at the room's left), the verb "Walk to".
 // Room 1's placeholder masks (newgame_data.py): hotspots are 32x40 blocks at y 20..60, left to right from x 4 every
 // 36 pixels (path left, rooms sign, open window, saloon sign, saloon doorway, horses, trash can, ...); the street is
-// walkable from y 115 down; region 5 (the saloon door) is 140..165 x 116..126, region 4 200..260 x 130..158.
+// walkable from y 116 down; region 5 (the saloon door) is 140..165 x 117..123, region 4 200..260 x 131..158.
 public class RoomPlayTests : InGame, IClassFixture<NewGame>, IDisposable
 {
     readonly ITestOutputHelper log;

@@ -191,6 +191,22 @@ public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
     }
 
     [Fact, Rooms10To16Step(9)]
+    public void Room8_TheCatThatFollowedFesterThereIsFedWhereHeArrives()
+    {
+        Assert.Equal((47, 112), (GBV.cEgo.X, GBV.cEgo.Y));
+        GBV.cEgo.AddInventory(GBV._GBV.iFishCookie);
+        Do("wait 2");
+        Do("button Use", ClickItem(GBV._GBV.iFishCookie), "click 43 114");
+        Assert.True(Until(Calm));
+        // cCat_UseInv walks Fester to 75,122 within region 5, whose WalksOff would send the cat back to the alley
+        Assert.Equal((75, 122), (GBV.cEgo.X, GBV.cEgo.Y));
+        Assert.Equal(8, GBV.cCat.Room);
+        Assert.False(GBV.cEgo.HasInventory(GBV._GBV.iFishCookie));
+        Assert.True(GBV._GBV.isCatFollowing);
+        AssertNoErrors();
+    }
+
+    [Fact, Rooms10To16Step(10)]
     public void Room15_TheClerkAnswersFesterAboutTheTShirtAndTheDoorwayLeadsToRoom8()
     {
         Enter(15);   // room 8, region 6 (the store's door)
@@ -208,7 +224,7 @@ public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
         AssertNoErrors();
     }
 
-    [Fact, Rooms10To16Step(10)]
+    [Fact, Rooms10To16Step(11)]
     public void Room15_TheClerkStopsFesterLeavingWithUnpaidGoods()
     {
         Enter(15);
@@ -233,7 +249,7 @@ public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
         AssertNoErrors();
     }
 
-    [Fact, Rooms10To16Step(11)]
+    [Fact, Rooms10To16Step(12)]
     public void Room11_ThePlacesOnTheMapLeadToTheirRooms()
     {
         Enter(1);   // room 8, its street to Loamsmouth
@@ -253,7 +269,7 @@ public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
         AssertNoErrors();
     }
 
-    [Fact, Rooms10To16Step(12)]
+    [Fact, Rooms10To16Step(13)]
     public void Room12_TheSquirrelsStinkAttackPlaysAndEndsOutsideTheShack()
     {
         Enter(12);   // room 9, the way to the shack

@@ -88,6 +88,8 @@ public class Rooms19To29Tests : InGame, IClassFixture<NewGame>
             for (int f = 0; f < 300 && RoomManager.ActiveRoom == 1; f++) game.Runner.Frames(1);
         }
         WaitIdle(3);
+        ClickAt(265, 105);  // before the sheriff's door: one click opens the bank's door from there too
+        WaitIdle(3);
         int at = game.Out.ToString().Length;
         Do("button Open");
         ClickAt(100, 80);   // oBankDoorClosed

@@ -121,6 +121,26 @@ public class Rooms2To9Tests : InGame, IClassFixture<NewGame>
     }
 
     [Fact]
+    public void Room4_LeavingThePharmacyLeavesFesterInTheStreetWhereItsDoorwayStillLeadsIn()
+    {
+        At(1, 300, 130);
+        Exit(310, 90, 4, "Open");
+        Exit(107, 141, 1);
+        Assert.Equal((318, 110), (GBV.cEgo.X, GBV.cEgo.Y));   // above the pharmacy door's region 6
+        Click(200, 140);
+        Settle();
+        Assert.Equal(1, RoomManager.ActiveRoom);
+        Assert.Equal((200, 140), (GBV.cEgo.X, GBV.cEgo.Y));
+
+        Exit(313, 105, 4);   // onto region 6
+        Exit(107, 141, 1);
+        Click(308, 40, "Close");   // the doorway: closed, as the other tests find it
+        Settle();
+        Assert.True(Find<Object_o>("oPharmacyDoor").Visible);
+        AssertNoErrors();
+    }
+
+    [Fact]
     public void Room5_TheSaloonStairsLeadUpAndTheDoorsAnswer()
     {
         At(2, 252, 100);
@@ -167,8 +187,8 @@ public class Rooms2To9Tests : InGame, IClassFixture<NewGame>
     [Fact]
     public void Room8_ThePathDownLeadsThereAndTheStoreSignAnswers()
     {
-        At(1, 190, 135);
-        Exit(344, 40, 8);   // "Walk to" on the path down
+        At(1, 300, 130);
+        Exit(344, 40, 8);   // "Walk to" on the path down, which leads down from anywhere on the street
         Assert.Equal((125, 137), (GBV.cEgo.X, GBV.cEgo.Y));
 
         Click(120, 28, "LookAt");
