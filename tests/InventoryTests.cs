@@ -217,6 +217,29 @@ public class InventoryTests : InGame, IClassFixture<NewGame>
     }
 
     [Fact]
+    public void AnItemGivenToSomeoneOrSomethingGetsTheGiveRepliesAndUsedTheUseOnes()
+    {
+        Give(GBV._GBV.iKnife);
+        // on a character: GlobalScript's cDman_UseInv answers Give and Use apart
+        string said = Said(() => { Do("button Give"); ClickItem("knife"); ClickRoom(93, 115); }, "Fester:");
+        Idle();
+        Assert.Contains("Give knife to doorman", said);
+        Assert.Contains("Fester: No! It's mine!", said);
+        Assert.DoesNotContain("Don't tempt me.", said);
+        said = Said(() => { Do("button Use"); ClickItem("knife"); ClickRoom(93, 115); }, "Fester:");
+        Idle();
+        Assert.Contains("Fester: Don't tempt me.", said);
+        Assert.DoesNotContain("It's mine!", said);
+
+        // on a hotspot that has no handler for it: Unhandled's Give replies
+        said = Said(() => { Do("button Give"); ClickItem("knife"); ClickRoom(HotspotAt(1)); }, "Fester:");
+        Idle();
+        Assert.Contains("Give knife to Rooms sign", said);
+        Assert.Matches("Fester: (Nah\\.|I'd rather keep it to myself\\.|I've got a gut feeling I shouldn't do that\\.)", said);
+        Take(GBV._GBV.iKnife);
+    }
+
+    [Fact]
     public void AnItemUsedOnAnotherRunsGlobalScriptsHandlerWhichCanSwapThem()
     {
         Give(GBV._GBV.iKnife, GBV._GBV.iRedSponge);

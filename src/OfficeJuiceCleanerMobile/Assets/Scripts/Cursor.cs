@@ -608,7 +608,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[2] == -1) && (arr[5] == 1)) {
 							int objectType = 3;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.BroadcastMessage("ObjectType", objectType);
@@ -616,7 +616,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[4] == 1)) {
 							int objectType = 1;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.BroadcastMessage("ObjectType", objectType);
@@ -624,7 +624,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[6] == 1)) {
 							int objectType = 2;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV.gameObject.BroadcastMessage("ActionType", actionType);
 							GBV._GBV.gameObject.BroadcastMessage("ObjectType", objectType);
@@ -1100,7 +1100,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[2] == -1) && (arr[5] == 1)) {
 							int objectType = 3;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.BroadcastMessage("ObjectType", objectType);
@@ -1108,7 +1108,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[4] == 1)) {
 							int objectType = 1;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.BroadcastMessage("ObjectType", objectType);
@@ -1116,7 +1116,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[6] == 1)) {
 							int objectType = 2;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV.gameObject.BroadcastMessage("ActionType", actionType);
 							GBV._GBV.gameObject.BroadcastMessage("ObjectType", objectType);
@@ -1711,7 +1711,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[2] == -1) && (arr[5] == 1)) {
 							int objectType = 3;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.getCurrentRoom().BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.getCurrentRoom().BroadcastMessage("ObjectType", objectType);
@@ -1719,7 +1719,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[4] == 1)) {
 							int objectType = 1;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV._rm.getCurrentRoom().BroadcastMessage("ActionType", actionType);
 							GBV._GBV._rm.getCurrentRoom().BroadcastMessage("ObjectType", objectType);
@@ -1727,7 +1727,7 @@ public class Cursor : BaseObjectClass {
 							resetSelected();
 						}else if((arr[0] == -1) && (arr[1] != -1) && (arr[3] != -1) && (arr[6] == 1)) {
 							int objectType = 2;
-							int actionType = 8;
+							int actionType = _gui._command.mode;
 							
 							GBV._GBV.gameObject.BroadcastMessage("ActionType", actionType);
 							GBV._GBV.gameObject.BroadcastMessage("ObjectType", objectType);
