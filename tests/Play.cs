@@ -128,4 +128,12 @@ public abstract class InGame
     }
 
     protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    // A click on the middle of the inventory slot that shows the item (4 slots a row, 40 wide from x 160, 25 high from y 150).
+    protected static string ClickItem(Item item)
+    {
+        int i = Find<Inventory>("Inventory").inventoryItems.IndexOf(item);
+        Assert.True(i >= 0 && i < 8, item.name + " is not shown in the inventory");
+        return "click " + (180 + 40 * (i % 4)) + " " + (160 + 25 * (i / 4));
+    }
 }

@@ -28,14 +28,6 @@ public class Rooms10To16Tests : InGame, IClassFixture<NewGame>
 
     void AssertNoErrors() => Assert.Empty(Host.Errors.Skip(errorsAt));
 
-    // A click on the middle of the inventory slot that shows the item (4 slots a row, 40 wide from x 160, 25 high from y 150).
-    static string ClickItem(Item item)
-    {
-        int i = Find<Inventory>("Inventory").inventoryItems.IndexOf(item);
-        Assert.True(i >= 0 && i < 8, item.name + " is not shown in the inventory");
-        return "click " + (180 + 40 * (i % 4)) + " " + (160 + 25 * (i / 4));
-    }
-
     [Fact, Rooms10To16Step(1)]
     public void Room11_TheMapOpensAtLoamsmouthsLeftEdgeAndLoamsmouthOnItLeadsBack()
     {

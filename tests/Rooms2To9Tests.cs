@@ -52,13 +52,8 @@ public class Rooms2To9Tests : InGame, IClassFixture<NewGame>
         Settle();
     }
 
-    // Uses an inventory item: the Use button, then the item's slot (4 a row, their middles at x 180..300, y 162 and 186).
-    void UseItem(Item item)
-    {
-        int k = GameObject.Find("Inventory").GetComponent<Inventory>().inventoryItems.IndexOf(item);
-        Assert.True(k >= 0 && k < 8, item.name + " is not in the first two rows of the inventory");
-        Do("button Use", "click " + (180 + 40 * (k % 4)) + " " + (162 + 24 * (k / 4)), "wait 2");
-    }
+    // Uses an inventory item: the Use button, then the item's slot.
+    void UseItem(Item item) => Do("button Use", ClickItem(item), "wait 2");
 
     // No exception and no error in the log since the test began.
     void AssertNoErrors()
