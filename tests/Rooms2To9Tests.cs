@@ -314,6 +314,18 @@ public class Rooms2To9Tests : InGame, IClassFixture<NewGame>
         Exit(270, 70, 1);   // walk to the open window
         Assert.True(GBV._GBV.room1_isFesterOnRoof);
         Assert.Equal(53, GBV.cEgo.Y);
+
+        // The ID card is not shown to the doorman from up here: Fester says so and stays on the roof.
+        GBV._GBV.hasFesterTalkedWithBouncer = true;
+        GBV.cEgo.AddInventory(GBV._GBV.iIDCard);
+        Do("wait 2");
+        UseItem(GBV._GBV.iIDCard);
+        Click(93, 115);
+        Settle();
+        AssertSaid(Said(), "Fester: I can't do that from up here.");
+        Assert.Equal(53, GBV.cEgo.Y);
+        GBV.cEgo.LoseInventory(GBV._GBV.iIDCard);
+        GBV._GBV.hasFesterTalkedWithBouncer = false;
         AssertNoErrors();
     }
 }

@@ -1754,6 +1754,7 @@ public class GlobalScript : RoomScriptBase {
 			if(cEgo.PreviousRoom == 5){
 				cEgo.FaceLocation(125, 94);
 				SayBg("I can't do that from up here.");
+				return;
 			}
 			if(cCat.Room == 1) {
 				StartCutscene();
@@ -2787,6 +2788,7 @@ public class GlobalScript : RoomScriptBase {
 					cEgo.SpeechView = VIEW4;
 				}
 				GUIOn(0);
+				GUIOn(1);
 				
 				EndCutscene();
 				ScriptManager._sm.addScriptEvent("changeToInventoryCloseUpAfterFoundGun",name,_dummyParam);
