@@ -303,17 +303,17 @@ public class Gui : MonoBehaviour {
                     { //If Arrow Is hit
                         if (hit.collider.gameObject.name.Contains("Up"))
                         {
-                            _inventory.pageUp();
+                            bool pagedUp = _inventory.pageUp();
                             
-                            if(_selectedItem){
+                            if(pagedUp && _selectedItem){
                                 _selectedItem.slot+=4;
                             }
                         }
                         else if (hit.collider.gameObject.name.Contains("Down"))
                         {
-                            _inventory.pageDown();
+                            bool pagedDown = _inventory.pageDown();
                             
-                            if(_selectedItem){
+                            if(pagedDown && _selectedItem){
                                 _selectedItem.slot-=4;
                             }
                         }
