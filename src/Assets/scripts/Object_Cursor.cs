@@ -369,7 +369,7 @@ public class Object_Cursor : BaseObjectClass
         frame = 0;
         Animating = true;
         AnimationLoopID = loop;
-        AnimationDelay = delay;
+        AnimationDelay = delay * MainScript.basicTick;
 
         if (prams.Count > 2)
         {
