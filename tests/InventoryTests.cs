@@ -296,6 +296,24 @@ public class InventoryTests : InGame, IClassFixture<NewGame>
         Idle();
         Assert.False(GBV._GBV._rm.inventoryCloseUpOpen);
         Take(GBV._GBV.iIDCard, GBV._GBV.iNewspaper);
+
+        // Fester's photo put on Bud's ID card in the grid shows on that card's close-up, opened from another one.
+        Give(GBV._GBV.iBudsIDCard, GBV._GBV.iPhotoFester);
+        said = Said(() => { Do("button Use"); ClickItem("Fester's photo"); ClickItem("Bud's ID card"); }, "Fester:");
+        Idle();
+        Assert.Contains("Fester: I put my photo on Bud's ID card.", said);
+        Do("button LookAt");
+        ClickItem("shopping list");
+        Frames(200, () => GBV._GBV._rm.inventoryCloseUpOpen && Shown("oShoppingList"));
+        Do("button LookAt");
+        ClickItem("Bud's ID card");
+        Frames(200, () => GBV._GBV._rm.inventoryCloseUpOpen && Shown("oBudID"));
+        Assert.True(Shown("oFesterIDPhoto"), "Fester's photo is not shown on Bud's ID card");
+        Do("key ESC");
+        Frames(60, () => !GBV._GBV._rm.inventoryCloseUpOpen);
+        Idle();
+        Take(GBV._GBV.iBudsIDCard, GBV._GBV.iPhotoBud);
+        GBV._GBV.iBudsIDCard.Graphic = 800;
         Assert.Equal(errors, Host.Errors.Count);
     }
 

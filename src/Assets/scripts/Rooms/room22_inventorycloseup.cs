@@ -461,6 +461,7 @@ public class room22_inventorycloseup : RoomScriptBase
 	                }
 	                this.oBudID.Transparency = 0f;
 	                this.oBudIDPhoto.Transparency = 0f;
+	                this.oFesterIDPhoto.Transparency = 0f;
 	            }
 	            else
 	            {
