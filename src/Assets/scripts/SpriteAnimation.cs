@@ -199,7 +199,7 @@ public class SpriteAnimation : MonoBehaviour {
 	public bool UpdateCallAnimatingBackWards(GameObject parent, View parentView) {
 		Character c = parent.GetComponent<Character>();
 		_currentFrame = c.frame;
-		if(_currentFrame > frameCount ) {
+		if(_currentFrame >= frameCount ) {
 			_currentFrame = frameCount-1;	
 		}
 		if(_currentFrame < 0 ) {
