@@ -1274,7 +1274,10 @@ public class Character : BaseObjectClass
         }
         _bgsSpeechTimer *= MainScript.basicTick;
         _bgsSpeechTimer = _bgsSpeechTimer * MainMenuController.instance.textSpeed;
-        _SpeechView.currentAnimation = AnimationLoopID;
+        if (_SpeechView != null)
+        {
+            _SpeechView.currentAnimation = AnimationLoopID;
+        }
         CharacterState = CharacterStates.Speaking;
     }
 
@@ -3582,7 +3585,10 @@ public class Character : BaseObjectClass
         if (int.Parse(prams[0]) != -1)
         {
             _IdleView = GameObject.Find("Views").GetComponent<Views>().getView(int.Parse(prams[0]));
-            _idleCounter = int.Parse(prams[1])*MainScript.basicTick;
+            if (prams.Count > 1)
+            {
+                _idleCounter = int.Parse(prams[1])*MainScript.basicTick;
+            }
         }
         else
         {
