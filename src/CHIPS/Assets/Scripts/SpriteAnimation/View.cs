@@ -97,7 +97,8 @@ public class View : MonoBehaviour
 						_currentAnimation = 0;
 					}
 					
-					while(_animations[_currentAnimation] == null)
+					int tries = 0;
+					while(_animations[_currentAnimation] == null && tries++ < _animations.Length)
 					{
 						_currentAnimation++;
 						
