@@ -28,7 +28,7 @@ public class CharacterManager : MonoBehaviour {
             strCheck = VNtextAsset.text.Split(new char[] { ' '});
         }
         
-        for ( int i = 0; i < strCheck.Length; i+=2) {
+        for ( int i = 0; i + 1 < strCheck.Length; i+=2) {
             _characterNames.Add(int.Parse(strCheck[i + 1]), strCheck[i]);
         }
 
