@@ -118,7 +118,7 @@ public class ScriptManager : MonoBehaviour
 			_instantscriptQueue.Insert(0, _function);
 			_instantscriptActor.Insert(0, _scriptActor);
 			_instantscriptParams.Insert(0, _scriptParams);
-			_instantscriptBlocking.Insert(0, blocking);
+			_instantscriptBlocking.Insert(0, false);
 			_instantscriptWhileFunction.Insert(0, false);
 		}
 	}
@@ -269,7 +269,7 @@ public class ScriptManager : MonoBehaviour
 				{
                     MainScript.instance._cursorTimerEnabled = false;
                     go = GameObject.Find(scriptActor[0]);
-                    while(go == null && CheckCharacters())
+                    if(go == null && CheckCharacters())
                     {
                         go = GameObject.Find(scriptActor[0]);
                     }
@@ -304,14 +304,19 @@ public class ScriptManager : MonoBehaviour
                     }
 				    else 
 					{
+						go = null;
 						if(scriptActor[0] == "room_22_inventory_closeup")
 						{
 
 							go = GBV._GBV._rm._inventoryCloseUp;
 						}
+						if(go != null)
+						{
+							go.BroadcastMessage(scriptQueue[0], scriptParams[0]);
+						}
 					}
 					
-					_functionReady = false;
+					_functionReady = (go == null);
 					_functionStarted = true;
                     MainScript.instance._cursorTimerEnabled = true;
 				}
@@ -343,7 +348,8 @@ public class ScriptManager : MonoBehaviour
 				{
 				    _whileFuncs = true;
 					go2 = GameObject.Find(scriptActor[0]);
-					go2.BroadcastMessage(scriptQueue[0], scriptParams[0]);
+					if(go2 != null)
+						go2.BroadcastMessage(scriptQueue[0], scriptParams[0]);
 					_whileFuncs = false;
 				}
 				else if(scriptBlocking.Count > 0)
