@@ -416,7 +416,7 @@ public class IOManager : MonoBehaviour
     public static void saveTimers()
     {
         XmlNode timersNode = (instance.currentFile as XmlNode).SelectSingleNode("SaveData/Timers");
-        for (int i = 0; i < MainScript.instance._timers.GetUpperBound(0); i++)
+        for (int i = 0; i <= MainScript.instance._timers.GetUpperBound(0); i++)
         {   
             XmlNode t = (instance.currentFile as XmlNode).SelectSingleNode("SaveData/Timers/timer" + i);
             if (t == null)
@@ -451,7 +451,7 @@ public class IOManager : MonoBehaviour
     public static void loadTimers()
     {
           XmlNode timersNode = (instance.currentFile as XmlNode).SelectSingleNode("SaveData/Timers");
-           for (int i = 0; i < MainScript.instance._timers.GetUpperBound(0); i++)
+           for (int i = 0; i <= MainScript.instance._timers.GetUpperBound(0); i++)
             {   
                 XmlNode t = (instance.currentFile as XmlNode).SelectSingleNode("SaveData/Timers/timer" + i);              
                 if (t == null)  // doesn't exist; we're done!
