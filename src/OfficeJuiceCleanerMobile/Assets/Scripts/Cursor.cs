@@ -2180,6 +2180,7 @@ public class Cursor : BaseObjectClass {
 						if(objectsInRoom[i].GetComponent<Object_o>()._renderLayer == RenderLayer.OBJECT) {
 							if(objectsInRoom[i].GetComponent<Object_o>().Baseline >= bl) {
 								v = i;	
+								bl = objectsInRoom[i].GetComponent<Object_o>().Baseline;
 							}
 						}
 					}
@@ -2224,7 +2225,7 @@ public class Cursor : BaseObjectClass {
 		Object_o[] hotspotsOBJ = GBV._GBV._rm._inventoryCloseUp.GetComponentsInChildren<Object_o>();
 		object[] ret = new object[4];
 		
-		int r = 0;
+		int r = int.MinValue;
 		int obj = 0;
 		bool ch = false;
 		for(int i = 0; i < hotspotsOBJ.Length; i++) {
