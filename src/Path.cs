@@ -93,11 +93,11 @@ public class PathNode
 		float xs = (center.x - (width / 2f)) + (spacing.x / 2);
 		float ys = (center.y - (height / 2f)) + (spacing.y / 2);
 		
-		int w = pixelTable.GetUpperBound(0);
-		w = (int)(w/(int)spacing.x + 0.5f);
+		int w = pixelTable.GetLength(0);
+		w = Mathf.CeilToInt(w / spacing.x);
 		
-		int h = pixelTable.GetUpperBound(1);
-		h = (int)(h/(int)spacing.y + 0.5f);
+		int h = pixelTable.GetLength(1);
+		h = Mathf.CeilToInt(h / spacing.y);
 		
 		List<PathNode> nodes = new List<PathNode>();
 
@@ -110,7 +110,7 @@ public class PathNode
 				float indexY = i * spacing.y;
 				// Create node
 				PathNode created = PathNode.Spawn(new Vector2(indexX, indexY));
-				if (!pixelTable[j * (int)spacing.x,i * (int)spacing.y])
+				if (!pixelTable[(int)(j * spacing.x),(int)(i * spacing.y)])
 				{
 					created.Invalid = true;
 				}
@@ -124,6 +124,8 @@ public class PathNode
 			}
 		}
 		// Create connections
+		x = w;
+		y = h;
 		// Iterate each row
 		for (int row = 0; row < x; row++)
 		{
