@@ -537,6 +537,7 @@ public class Inventory : BaseObjectClass {
 		
 		if(saved == true.ToString()) {
 			clearInventory();
+			inventoryOffset = 0;
 			Item item;
 			
 			foreach(XmlNode itemNode in node.ChildNodes) {
