@@ -776,6 +776,7 @@ public class Object_o : BaseObjectClass
 				_altroute.Add(new UnityEngine.Vector2(pos.x, pos.y * -1));
 				pos += vector.normalized;
 			}
+			_altroute.Add(new UnityEngine.Vector2(end.x, end.y * -1));
 		}
 		
 		_speed = int.Parse(prams[2]);
