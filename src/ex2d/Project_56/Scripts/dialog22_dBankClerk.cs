@@ -28,7 +28,7 @@ public class dialog22_dBankClerk : RoomScriptBase
 		cBankClerk.Say ("As you wish. Anything else I can do for you?");
 
 		EndCutscene ();
-		dDoorman1.endOption();
+		dBankClerk.endOption();
 	}// End of OptionAccount
 
 
@@ -49,7 +49,7 @@ public class dialog22_dBankClerk : RoomScriptBase
 		cBankClerk.Say ("*sigh*... Okay. Anything else?");
 
 		EndCutscene ();
-		dDoorman1.endOption();
+		dBankClerk.endOption();
 	}// End of OptionDeposit
 
 
@@ -83,7 +83,7 @@ public class dialog22_dBankClerk : RoomScriptBase
 
 
 		EndCutscene ();
-		dDoorman1.endOption();
+		dBankClerk.endOption();
 	}// End of OptionWithdraw
 
 
