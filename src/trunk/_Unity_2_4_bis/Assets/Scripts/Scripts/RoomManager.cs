@@ -33,7 +33,7 @@ public class RoomManager : MonoBehaviour {
 		VNtextAsset = (TextAsset) (Resources.Load("roomNames"));
       	if (VNtextAsset != null) 
              strCheck = VNtextAsset.text.Split(' ');
-        for(int i=0;i<strCheck.Length;i+=2){
+        for(int i=0;i+1<strCheck.Length;i+=2){
         	_roomNames.Add(int.Parse(strCheck[i+1]),strCheck[i]);
         }
         GBV._GBV._rm = this;
