@@ -139,7 +139,7 @@ public class MainScript : MonoBehaviour {
         _fToB = GameObject.Find("FadeToBlack").GetComponent<FadeToBlack>();
         _fToB.DirtyStart();
         
-        for (int i = 0; i < _timers.GetUpperBound(0); i++) {
+        for (int i = 0; i <= _timers.GetUpperBound(0); i++) {
             _timers[i,0] = 0;
             _timers[i,1] = 0;
         }
