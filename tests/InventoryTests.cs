@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the inventory (taking, holding, using, giving, scrolling) and the close-ups of room 22, driven as a player
+// The inventory (taking, holding, using, giving, scrolling) and the close-ups of room 22, driven as a player
 // does from room 1 of a new game. Items that other rooms hand out come the way those rooms' scripts give them
 // (cEgo.AddInventory). The tests of this class share one game and leave it in room 1 with nothing selected.
 public class InventoryTests : InGame, IClassFixture<NewGame>
