@@ -1908,7 +1908,7 @@ public class MainMenuController : MonoBehaviour {
 		
 		//bools for direct state changes
 		bool goToMain = false;
-		bool issue = false;
+		bool isArrow = false;
 		
 		//find the right texts and function calls
 		switch(text)
@@ -2016,11 +2016,11 @@ public class MainMenuController : MonoBehaviour {
 			break;
 			
 		case "scrollUp":
-			issue = true;
+			isArrow = true;
 			theDirection = "up";
 			break;
 		case "scrollDown":
-			issue = true;
+			isArrow = true;
 			theDirection = "down";
 			break;
 		}
@@ -2195,7 +2195,7 @@ public class MainMenuController : MonoBehaviour {
 		PaintPart(buttons, x, y, xd, ty, theWidth, theHeight);
 		
 		//the arrows have no text
-		if(!issue)
+		if(!isArrow)
 		{
 			PaintPart(buttonTexts, x, y, tx, textY, textX, textH);
 		}
