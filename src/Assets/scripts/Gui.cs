@@ -303,17 +303,13 @@ public class Gui : MonoBehaviour {
                     { //If Arrow Is hit
                         if (hit.collider.gameObject.name.Contains("Up"))
                         {
-                            bool pagedUp = _inventory.pageUp();
-                            
-                            if(pagedUp && _selectedItem){
+                            if(_inventory.pageUp() && _selectedItem){
                                 _selectedItem.slot+=4;
                             }
                         }
                         else if (hit.collider.gameObject.name.Contains("Down"))
                         {
-                            bool pagedDown = _inventory.pageDown();
-                            
-                            if(pagedDown && _selectedItem){
+                            if(_inventory.pageDown() && _selectedItem){
                                 _selectedItem.slot-=4;
                             }
                         }
