@@ -551,7 +551,7 @@ public class Object_o : BaseObjectClass
 	public void SetView(string viewName)
 	{
 		List<string> prams = new List<string>();
-		prams.Add(viewName);
+		prams.Add(GameObject.Find("Views").GetComponent<Views>().getView(viewName).ID.ToString());
 
 		ScriptManager._sm.addScriptEvent("SetView", name, prams);
 	}

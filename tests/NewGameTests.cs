@@ -138,4 +138,18 @@ public class NewGameTests : IClassFixture<NewGame>
         Assert.Empty(queue.scriptQueue);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void AViewSetByItsNameIsTheViewTheQueueGivesAnObjectAndTheCursor()
+    {
+        Object_o door = GameObject.Find("oSaloonDoor").GetComponent<Object_o>();
+        Object_Cursor cursor = GameObject.Find("Cursor").GetComponent<Object_Cursor>();
+        door.SetView("SALOONDOORIN");
+        cursor.SetView("EXITARROWL");
+        game.Runner.Frames(2);
+        Assert.Equal(GBV.SALOONDOORIN.ID, door._view.ID);
+        Assert.Equal(GBV.EXITARROWL.ID, cursor._view.ID);
+        Assert.Empty(ScriptManager._sm.scriptQueue);
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -308,7 +308,7 @@ public class Object_Cursor : BaseObjectClass
     {
         List<string> prams = new List<string>();
 
-        prams.Add(viewName);
+        prams.Add(GameObject.Find("Views").GetComponent<Views>().getView(viewName).ID.ToString());
 
 
         ScriptManager._sm.addScriptEvent("SetView", name, prams);
